@@ -6,7 +6,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using GenericActionGameDisplay;
 using System.Xml.Serialization;
-using NorderexLibraryDisplayUpdate;
+using Microsoft.Xna.Framework.Content;
 using GenericActionGameDisplay.Data;
 
 

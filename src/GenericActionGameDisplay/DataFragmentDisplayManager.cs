@@ -9,7 +9,7 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
 using GenericActionGameDisplay.Data;
-using DrawableGameComponentMenuSystem;
+using static GenericActionGameDisplay.DrawableGameComponentMenuSystem;
 using StoryData;
 
 namespace GenericActionGameDisplay

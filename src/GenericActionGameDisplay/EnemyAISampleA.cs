@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using Microsoft.Xna.Framework;
 
-using CurrentDisplayManagers;
+using static GenericActionGameDisplay.CurrentDisplayManagers;
 
 namespace GenericActionGameDisplay
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework.Graphics;
-using CurrentDisplayManagers;
+using static GenericActionGameDisplay.CurrentDisplayManagers;
 
 namespace GenericActionGameDisplay
 {

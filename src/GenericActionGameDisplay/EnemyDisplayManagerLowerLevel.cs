@@ -2,7 +2,7 @@ using Microsoft.Xna.Framework;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using StoryData.CoreSaveData;
+using static StoryData.CoreSaveData;
 
 namespace GenericActionGameDisplay
 {

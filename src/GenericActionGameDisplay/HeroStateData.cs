@@ -3,7 +3,7 @@ using Microsoft.Xna.Framework.Graphics;
 using System.Collections.Generic;
 
 using Particles2DPipelineSample;
-using GenericActionGameDisplay.Manager;
+using GenericActionGameDisplay.Data;
 
 
 namespace GenericActionGameDisplay

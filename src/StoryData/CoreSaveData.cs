@@ -38,6 +38,18 @@ namespace StoryData
 
         public enum gameDifficultySetting { Easy, Normal, Hard }
 
+        /// <summary>
+        /// Data ids whose collected fragments count the enemies a room puts in its scene.
+        /// </summary>
+        public static class validValues
+        {
+            public const int EnemiesInScene_1 = 1;
+            public const int EnemiesInScene_2 = 2;
+            public const int EnemiesInScene_3 = 3;
+            public const int EnemiesInScene_6 = 6;
+            public const int EnemiesInScene_8 = 8;
+        }
+
 
         public class userDataCollected
         {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using GenericActionGameDisplay;
 using GenericActionGameDisplay.Data;
-using GenericActionGameDisplay.EnemyAISampleA;
+using static GenericActionGameDisplay.EnemyAISampleA;
 
 namespace StoryData
 {

@@ -149,7 +149,7 @@ namespace StoryData
         /// Every descriptive field is overwritten because the slot from getNextClip may be a reused
         /// clip.
         /// </summary>
-        private void addClips(string clipName, string baseImageName, string textureName, int clipId, bool isFrameAnimated, bool isLoop, bool isPingPong, int startFrame, int endFrame, float depthOffset)
+        private void addClips(string clipName, string baseImageName, string textureName, int clipId, bool isFrameAnimated, bool isLoop, bool isPingPong, int startFrame = 0, int endFrame = 0, float depthOffset = 0)
         {
             clip = getNextClip(textureName);
             clip.clipName = clipName;

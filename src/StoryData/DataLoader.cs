@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 
-using StoryData.Data;
+using StoryData;
 using Microsoft.Xna.Framework;
 using GenericActionGameDisplay;
 using GenericActionGameDisplay.Data;

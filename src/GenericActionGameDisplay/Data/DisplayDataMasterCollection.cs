@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using ParticleSettings;
+using ParticlesSettings;
 using StoryData;
 
 namespace GenericActionGameDisplay.Data
