@@ -762,9 +762,9 @@ namespace GenericActionGameDisplay
                                     {
                                         if (myTexture.textureName == display.textureName)
                                         {
-                                                // The alpha lookup is indexed with the screen point
-                                                // p, not with pOffset.
-                                                if (myTexture.containsAlpha[p.X, p.Y])
+                                                // The alpha map is of the whole sheet, so it is
+                                                // indexed with the sheet point pOffset.
+                                                if (myTexture.containsAlpha[pOffset.X, pOffset.Y])
                                                 {
                                                     currentExamId = display.examId;
                                                     // The examine id is recorded on any opaque hit.

@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using GenericActionGameDisplay;
+using GenericActionGameDisplay.Data;
+using Microsoft.Xna.Framework;
+using Xunit;
+
+namespace GenericActionGameDisplay.Tests
+{
+    public class EnemyAndStoryTests
+    {
+        static readonly GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(70));
+
+        [Fact]
+        public void enemyStepsThroughItsFramesIntoItsNextState()
+        {
+            EnemyDisplayManagerBase enemy = new EnemyDisplayManagerBase();
+            enemy.stateData.Add(enemy.addEnemyStateData(100, 1, 2, -1, -1, -1, -1, false, 0, 2, false));
+            enemy.stateData.Add(enemy.addEnemyStateData(101, 2, 2, -1, -1, -1, -1, false, 5, 3, false));
+            enemy.selectCurrentStateData(1);
+            Assert.False(enemy.updateState(enemy.currentStateData, true, frame));
+            Assert.False(enemy.updateState(enemy.currentStateData, true, frame));
+            Assert.Equal(2, enemy.currentStateData.currentFrame);
+            Assert.True(enemy.updateState(enemy.currentStateData, true, frame));
+            enemy.selectCurrentStateData(enemy.currentStateData.nextStateId);
+            Assert.Equal(2, enemy.currentStateData.stateId);
+            Assert.Equal(5, enemy.currentStateData.currentFrame);
+            enemy.updateState(enemy.currentStateData, true, frame);
+            Assert.Equal(4, enemy.currentStateData.currentFrame);
+        }
+
+        [Fact]
+        public void overlayIsDroppedOnceItHasPlayed()
+        {
+            EnemyDisplayManagerBase enemy = new EnemyDisplayManagerBase();
+            enemy.stateData.Add(enemy.addEnemyStateData(130, 30, -1, -1, -1, -1, -1, false, 0, 1, false));
+            enemy.selectCurrentStateDataIndependent(30, Vector2.Zero, 0, 7);
+            enemy.selectCurrentStateDataIndependent(99, Vector2.Zero, 0, 7);
+            Assert.Single(enemy.independentStateData);
+            EnemyDisplayManagerBase.EnemeyStateDataOverride o = enemy.independentStateData[0];
+            enemy.changeStateDetailsIndepent(o, frame);
+            Assert.Equal(1, enemy.getCurrentFrameIndependent(30, 7));
+            enemy.changeStateDetailsIndepent(o, frame);
+            Assert.Contains(o, enemy.deleteIndependentStateData);
+        }
+
+        [Fact]
+        public void loadingAnActionStoryFillsTheRoomWithEnemies()
+        {
+            DisplayDataMasterCollection masterCollection = new DisplayDataMasterCollection();
+            StoryData.GameStoryCollection gameStory = new StoryData.GameStoryCollection();
+            CurrentDisplayManagers currentDM = new CurrentDisplayManagers();
+            currentDM.start();
+            currentDM.addReferences(masterCollection, gameStory);
+            masterCollection.addDataFragmentDataForSearches();
+            gameStory.initialize(masterCollection, currentDM.backgroundDM.stateData, currentDM.enemyAISampleA.enemyWaveList, new List<DisplayText>(), null);
+            gameStory.addStoryData();
+            string loop;
+            gameStory.loadStory(2, currentDM, new VariablesPerm(), out loop);
+            Assert.Equal(2, gameStory.currentStoryId());
+            Assert.Equal(CurrentDisplayManagers.gameMainStateEnum.Action, currentDM.gameMainState);
+            Assert.NotEmpty(currentDM.enemyDM.enemyDMLowerLevel);
+            Assert.NotEmpty(currentDM.enemyAISampleA.enemyWaveList);
+        }
+    }
+}
