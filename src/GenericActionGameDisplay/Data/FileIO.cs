@@ -10,12 +10,12 @@ namespace GenericActionGameDisplay.Data
         const string dir = @"C:\SciFiData\";
 
         /// <summary>
-        /// Reads the file as a path relative to the working directory; a missing file or bad XML
+        /// Reads Content/XML beside the program, wherever it is started from; a missing file or bad XML
         /// throws, and the stream is then left open because Close is skipped.
         /// </summary>
         public SampleData loadData(string fileName)
         {
-            String dirSave = @"Content\XML\" + fileName + ".xml";
+            String dirSave = Path.Combine(AppContext.BaseDirectory, "Content", "XML", fileName + ".xml");
 
             FileStream fs = new FileStream(dirSave, FileMode.Open, FileAccess.Read, FileShare.Read);
             XmlSerializer xs = new XmlSerializer(typeof(SampleData));
