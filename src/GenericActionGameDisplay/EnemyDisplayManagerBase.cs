@@ -61,14 +61,19 @@ namespace GenericActionGameDisplay
             return s;
         }
 
-        public void addRectangle(int stateId, Rectangle rect, EnemyStateData.targetRectangles.targetType target)
+        /// <summary>
+        /// Adds a hit area to every state that plays this clip.
+        /// </summary>
+        public void addRectangle(int clipId, Rectangle rect, EnemyStateData.targetRectangles.targetType target)
         {
-            EnemyStateData s = getState(stateId);
-            if (s == null) return;
-            EnemyStateData.targetRectangles t = new EnemyStateData.targetRectangles();
-            t.rect = rect;
-            t.target = target;
-            s.targetHitRectangles.Add(t);
+            foreach (EnemyStateData s in stateData)
+            {
+                if (s.clipId != clipId) continue;
+                EnemyStateData.targetRectangles t = new EnemyStateData.targetRectangles();
+                t.rect = rect;
+                t.target = target;
+                s.targetHitRectangles.Add(t);
+            }
         }
 
         public void changeDisplayTime(int stateId, TimeSpan time)

@@ -64,3 +64,30 @@ namespace GenericActionGameDisplay.Tests
         }
     }
 }
+
+namespace GenericActionGameDisplay.Tests
+{
+    public class EnemyHitTests
+    {
+        static EnemyDisplayManagerLowerLevel shootSoldier(Microsoft.Xna.Framework.Vector2 where)
+        {
+            EnemyDisplayManagerLowerLevel soldier = new EnemyDisplayManagerLowerLevel();
+            soldier.addInstance(1, new Microsoft.Xna.Framework.Vector2(300, 300), .1f, 100, 200, -1, .2f, .16f, 1,
+                new DisplayDataMasterCollection(), 0, new CurrentDisplayManagers(), new System.Random(1), 7, false,
+                StoryData.CoreSaveData.gameDifficultySetting.Normal);
+            soldier.EDMBase.selectCurrentStateData(1);
+            soldier.targetPosition = where;
+            soldier.pendingDamage = 100;
+            soldier.changeStateSoldier(new SpriteDisplayDataManager(), new HeroStatusData(),
+                new Microsoft.Xna.Framework.GameTime(System.TimeSpan.Zero, System.TimeSpan.FromMilliseconds(16)), new SoundEffectsManager());
+            return soldier;
+        }
+
+        [Fact]
+        public void headShotOnAShieldTakesATenthWhileAChestShotTakesItAll()
+        {
+            Assert.Equal(90m, (decimal)shootSoldier(new Microsoft.Xna.Framework.Vector2(20, 5)).shield);
+            Assert.Equal(0m, (decimal)shootSoldier(new Microsoft.Xna.Framework.Vector2(20, 20)).shield);
+        }
+    }
+}
