@@ -20,7 +20,6 @@ namespace GenericActionGameDisplay
         public decimal deathRatio = 0;
         public int chargeSeconds = 1;
         public int pendingChargeEU = 0;
-        public double chargeProgress = 0;
 
         public void addBattery(int position, string name, int totalEnergy, int charges, decimal chargeAmount,
             decimal deathAmount, int secondsPerCharge)
@@ -73,7 +72,6 @@ namespace GenericActionGameDisplay
             if (chargesRemaining <= 0 || pendingChargeEU > 0 || currentEU >= totalEU) return false;
             chargesRemaining--;
             pendingChargeEU = chargeEU();
-            chargeProgress = 0;
             return true;
         }
 
@@ -87,8 +85,7 @@ namespace GenericActionGameDisplay
         public void updateBattery(GameTime gameTime)
         {
             if (pendingChargeEU <= 0) return;
-            chargeProgress += gameTime.ElapsedGameTime.TotalSeconds / Math.Max(1, chargeSeconds);
-            int added = Math.Min(pendingChargeEU, (int)Math.Ceiling(chargeEU() * Math.Min(1, chargeProgress)) - (chargeEU() - pendingChargeEU));
+            int added = Math.Min(pendingChargeEU, (int)Math.Ceiling(chargeEU() * gameTime.ElapsedGameTime.TotalSeconds / Math.Max(1, chargeSeconds)));
             pendingChargeEU -= added;
             currentEU = Math.Min(totalEU, currentEU + added);
             if (currentEU >= totalEU) pendingChargeEU = 0;
