@@ -107,7 +107,8 @@ namespace Microsoft.Xna.Framework.GamerServices
     }
 
     /// <summary>
-    /// Runs the stand-ins' work once a frame: the answer to an open message box.
+    /// Runs the stand-ins' work once a frame: the answer to an open message box, and the keyboard's
+    /// state handed to the virtual controller.
     /// </summary>
     public class GamerServicesComponent : GameComponent
     {
@@ -130,6 +131,7 @@ namespace Microsoft.Xna.Framework.GamerServices
                 }
             }
             previousKeys = keys;
+            VirtualGamePad.update(keys);
             base.Update(gameTime);
         }
     }

@@ -66,10 +66,14 @@ for letter in "ABC":  # DataFragmentDisplayManager draws "Slice" + sliceLetter
 for name in re.findall(r'returnValue\.Add\("(\w+)"\);', (src / "GenericActionGameDisplay/TextureLibrary.cs").read_text()):
     sprites.setdefault(name, {})
 
-def png(path, width, height, rgb):
-    row = b"\x00" + bytes(rgb) * width
+def png(path, width, height, rgb, alpha=None):
+    # A sheet that the game expects in DXT5 gets an alpha channel that is nearly opaque, since the
+    # pipeline compresses a fully opaque image to DXT1.
+    pixel = bytes(rgb) + (bytes([alpha]) if alpha is not None else b"")
+    row = b"\x00" + pixel * width
     chunk = lambda kind, data: struct.pack(">I", len(data)) + kind + data + struct.pack(">I", zlib.crc32(kind + data))
-    path.write_bytes(b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", width, height, 8, 2, 0, 0, 0))
+    kind = 2 if alpha is None else 6
+    path.write_bytes(b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", width, height, 8, kind, 0, 0, 0))
                      + chunk(b"IDAT", zlib.compress(row * height, 9)) + chunk(b"IEND", b""))
 
 def colour(i, n):
@@ -85,7 +89,8 @@ for i in range(1, 5):
 for i, texture in enumerate(sorted(sprites)):
     width = max([s[1] for s in sprites[texture].values()] + [64])
     height = max([s[2] for s in sprites[texture].values()] + [64])
-    png(content / f"Images/{texture}.png", -(-width // 4) * 4, -(-height // 4) * 4, colour(i, len(sprites)))
+    png(content / f"Images/{texture}.png", -(-width // 4) * 4, -(-height // 4) * 4, colour(i, len(sprites)),
+        254 if "Compress" in texture else None)
     lines = [f"{name}_{frame:05d} = 0 0 {w} {h}" for name, (last, w, h) in sprites[texture].items() for frame in range(last + 1)]
     (content / f"SpriteSheetData/{texture}.txt").write_text("\n".join(lines) + "\n" if lines else "")
     mgcb += [f"#begin Images/{texture}.png", "/importer:TextureImporter", "/processor:TextureProcessor",

@@ -53,21 +53,24 @@ namespace GenericActionGameDisplay
         }
 
         /// <summary>
-        /// Breaks lines between words so that none is wider than width in the font; without a font
-        /// the text stays as it is.
+        /// Breaks lines between words so that none is wider than width in the font, keeping empty lines
+        /// and spacing; without a font the text stays as it is.
         /// </summary>
         private static string wrapText(string rawText, SpriteFont font, int width)
         {
             if (font == null) return rawText;
             StringBuilder result = new StringBuilder();
+            bool firstParagraph = true;
             foreach (string paragraph in rawText.Replace("\r", "").Split('\n'))
             {
-                if (result.Length > 0) result.Append('\n');
-                string line = "";
+                if (!firstParagraph) result.Append('\n');
+                firstParagraph = false;
+                string line = null;
                 foreach (string word in paragraph.Split(' '))
                 {
-                    string tryLine = line.Length == 0 ? word : line + " " + word;
-                    if (line.Length > 0 && font.MeasureString(tryLine).X > width)
+                    if (line == null) { line = word; continue; }
+                    string tryLine = line + " " + word;
+                    if (line.Trim().Length > 0 && font.MeasureString(tryLine).X > width)
                     {
                         result.Append(line).Append('\n');
                         line = word;
