@@ -46,13 +46,12 @@ namespace GenericActionGameDisplay.Tests
             Environment.SetEnvironmentVariable("GAME_STORAGE_ROOT", root);
             try
             {
-                Player player;
-                using (Game1 game = new Game1())
-                {
-                    player = new Player(game) { saveList = Path.Combine(root, "ColoniesData", "saveList.sav") };
-                    game.Components.Add(player);
-                    game.Run();
-                }
+                // Not disposed as Program does: that would shut down the sound system that other tests
+                // in this process use.
+                Game1 game = new Game1();
+                Player player = new Player(game) { saveList = Path.Combine(root, "ColoniesData", "saveList.sav") };
+                game.Components.Add(player);
+                game.Run();
                 Assert.True(File.Exists(player.saveList));
                 Assert.Equal(1102, player.storyAtEnd);
                 Assert.Contains("Main Menu", player.menuText);
