@@ -76,8 +76,9 @@ def png(path, width, height, rgb, alpha=None):
     path.write_bytes(b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", width, height, 8, kind, 0, 0, 0))
                      + chunk(b"IDAT", zlib.compress(row * height, 9)) + chunk(b"IEND", b""))
 
-def colour(i, n):
-    return [round(c * 255) for c in colorsys.hsv_to_rgb(i / n, 0.45, 0.75)]
+def colour(i):
+    # Hues a golden-ratio step apart, so that sheets drawn together differ.
+    return [round(c * 255) for c in colorsys.hsv_to_rgb(i * 0.618 % 1, 0.55, 0.8 - 0.2 * (i % 2))]
 
 for folder in ("Images", "SpriteSheetData", "Particles"):
     (content / folder).mkdir(parents=True, exist_ok=True)
@@ -89,7 +90,7 @@ for i in range(1, 5):
 for i, texture in enumerate(sorted(sprites)):
     width = max([s[1] for s in sprites[texture].values()] + [64])
     height = max([s[2] for s in sprites[texture].values()] + [64])
-    png(content / f"Images/{texture}.png", -(-width // 4) * 4, -(-height // 4) * 4, colour(i, len(sprites)),
+    png(content / f"Images/{texture}.png", -(-width // 4) * 4, -(-height // 4) * 4, colour(i),
         254 if "Compress" in texture else None)
     lines = [f"{name}_{frame:05d} = 0 0 {w} {h}" for name, (last, w, h) in sprites[texture].items() for frame in range(last + 1)]
     (content / f"SpriteSheetData/{texture}.txt").write_text("\n".join(lines) + "\n" if lines else "")
