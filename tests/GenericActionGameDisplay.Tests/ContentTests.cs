@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using GenericActionGameDisplay.Data;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 
 namespace GenericActionGameDisplay.Tests
@@ -17,6 +18,22 @@ namespace GenericActionGameDisplay.Tests
             return Path.Combine(AppContext.BaseDirectory, "Content", asset + ".xnb");
         }
 
+        // The surface format of a built texture, read from its XNB header.
+        static SurfaceFormat textureFormat(string asset)
+        {
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(contentPath(asset))))
+            {
+                reader.ReadBytes(10);
+                int readers = reader.Read7BitEncodedInt();
+                for (int i = 0; i < readers; i++) { reader.ReadString(); reader.ReadInt32(); }
+                reader.Read7BitEncodedInt();
+                reader.Read7BitEncodedInt();
+                return (SurfaceFormat)reader.ReadInt32();
+            }
+        }
+
+        // Game1.updateTextures reads an alpha map from every texture but a DXT5 one, which it can
+        // only do for Color textures.
         [Fact]
         public void everyAssetTheGameAsksForByNameIsBuilt()
         {
@@ -24,7 +41,11 @@ namespace GenericActionGameDisplay.Tests
             TextureLibrary library = new TextureLibrary();
             for (int id = 0; id <= 30; id++)
                 foreach (string texture in library.getTextures(id))
+                {
                     Assert.True(File.Exists(contentPath("Images/" + texture)), "library " + id + ": " + texture);
+                    SurfaceFormat format = textureFormat("Images/" + texture);
+                    Assert.True(format == SurfaceFormat.Color || format == SurfaceFormat.Dxt5, texture + " is " + format);
+                }
             ContentManager content = new ContentManager(new GameServiceContainer(), Path.Combine(AppContext.BaseDirectory, "Content"));
             foreach (string settings in new[] { "ExplosionSettings", "ExplosionSmokeSettings", "SmokePlumeSettings" })
             {
