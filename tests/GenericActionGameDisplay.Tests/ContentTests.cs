@@ -73,17 +73,12 @@ namespace GenericActionGameDisplay.Tests
         [Fact]
         public void sheetDataHoldsEveryFrameOfTheClipsOfEachRoom()
         {
-            DisplayDataMasterCollection masterCollection = new DisplayDataMasterCollection();
-            StoryData.GameStoryCollection gameStory = new StoryData.GameStoryCollection();
-            CurrentDisplayManagers currentDM = new CurrentDisplayManagers();
-            currentDM.start();
-            currentDM.addReferences(masterCollection, gameStory);
-            masterCollection.addDataFragmentDataForSearches();
-            gameStory.initialize(masterCollection, currentDM.backgroundDM.stateData, currentDM.enemyAISampleA.enemyWaveList, new List<DisplayText>(), null);
-            gameStory.addStoryData();
+            CurrentDisplayManagers currentDM;
+            DisplayDataMasterCollection masterCollection;
+            StoryData.GameStoryCollection gameStory = StorySetup.newStory(out currentDM, out masterCollection);
             Dictionary<string, Dictionary<string, Dictionary<int, Rectangle>>> sheets = new Dictionary<string, Dictionary<string, Dictionary<int, Rectangle>>>();
             string loop;
-            foreach (int story in new[] { 1, 2, 3, 4, 5, 6, 9, 16, 100, 101, 102, 103, 104, 105, 110, 111, 112, 113, 114, 115, 116, 117, 118, 132, 137 })
+            foreach (int story in StorySetup.rooms)
             {
                 gameStory.loadStory(story, currentDM, new VariablesPerm(), out loop);
                 foreach (Display2dTexture texture in masterCollection.displayLibrary.textureClipsList)

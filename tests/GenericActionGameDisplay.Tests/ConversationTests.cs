@@ -8,27 +8,13 @@ namespace GenericActionGameDisplay.Tests
 {
     public class ConversationTests
     {
-        static StoryData.GameStoryCollection newStory(out CurrentDisplayManagers currentDM, out DisplayDataMasterCollection masterCollection)
-        {
-            masterCollection = new DisplayDataMasterCollection();
-            StoryData.GameStoryCollection gameStory = new StoryData.GameStoryCollection();
-            currentDM = new CurrentDisplayManagers();
-            currentDM.start();
-            currentDM.addReferences(masterCollection, gameStory);
-            masterCollection.addDataFragmentDataForSearches();
-            gameStory.initialize(masterCollection, currentDM.backgroundDM.stateData, currentDM.enemyAISampleA.enemyWaveList, new List<DisplayText>(), null);
-            gameStory.addStoryData();
-            return gameStory;
-        }
-
         [Fact]
         public void everyConversationLeadsToAPassThroughWithKnownScenesAndVideos()
         {
             CurrentDisplayManagers currentDM;
             DisplayDataMasterCollection masterCollection;
-            newStory(out currentDM, out masterCollection);
-            int[] refIds = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 100, 101, 105, 106, 110 };
-            foreach (int refId in refIds)
+            StorySetup.newStory(out currentDM, out masterCollection);
+            foreach (int refId in StorySetup.conversations)
             {
                 masterCollection.loadConversationData(refId, new VariablesPerm(), new StoryData.CoreSaveData());
                 List<GenericActionGameDisplay.Data.StoryData.StoryData> scenes = masterCollection.sampleData.myStoryList;
@@ -56,7 +42,7 @@ namespace GenericActionGameDisplay.Tests
         {
             CurrentDisplayManagers currentDM;
             DisplayDataMasterCollection masterCollection;
-            StoryData.GameStoryCollection gameStory = newStory(out currentDM, out masterCollection);
+            StoryData.GameStoryCollection gameStory = StorySetup.newStory(out currentDM, out masterCollection);
             string loop;
             gameStory.loadStory(1002, currentDM, new VariablesPerm(), out loop);
             Assert.Equal(CurrentDisplayManagers.gameMainStateEnum.Conversation, currentDM.gameMainState);

@@ -47,14 +47,9 @@ namespace GenericActionGameDisplay.Tests
         [Fact]
         public void loadingAnActionStoryFillsTheRoomWithEnemies()
         {
-            DisplayDataMasterCollection masterCollection = new DisplayDataMasterCollection();
-            StoryData.GameStoryCollection gameStory = new StoryData.GameStoryCollection();
-            CurrentDisplayManagers currentDM = new CurrentDisplayManagers();
-            currentDM.start();
-            currentDM.addReferences(masterCollection, gameStory);
-            masterCollection.addDataFragmentDataForSearches();
-            gameStory.initialize(masterCollection, currentDM.backgroundDM.stateData, currentDM.enemyAISampleA.enemyWaveList, new List<DisplayText>(), null);
-            gameStory.addStoryData();
+            CurrentDisplayManagers currentDM;
+            DisplayDataMasterCollection masterCollection;
+            StoryData.GameStoryCollection gameStory = StorySetup.newStory(out currentDM, out masterCollection);
             string loop;
             gameStory.loadStory(2, currentDM, new VariablesPerm(), out loop);
             Assert.Equal(2, gameStory.currentStoryId());

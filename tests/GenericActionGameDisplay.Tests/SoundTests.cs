@@ -43,24 +43,17 @@ namespace GenericActionGameDisplay.Tests
             List<string> sfxNames = literals(code, @"addSFX\(""([^""]+)"", SoundEffectsManager\.soundData\.soundEffectType\.\w+, false\)")
                 .Concat(literals(code, @"addSFXFloat\(""([^""]+)""")).Concat(literals(code, @"\bsoundBank\.GetCue\(""([^""]+)""\)")).ToList();
             List<string> storyNames = new List<string> { "Blank" };
-            DisplayDataMasterCollection masterCollection = new DisplayDataMasterCollection();
-            for (int refId = 1; refId <= 110; refId++)
+            CurrentDisplayManagers currentDM;
+            DisplayDataMasterCollection masterCollection;
+            StoryData.GameStoryCollection gameStory = StorySetup.newStory(out currentDM, out masterCollection);
+            foreach (int refId in StorySetup.conversations)
             {
-                masterCollection.sampleData = null;
                 masterCollection.loadConversationData(refId, new VariablesPerm(), new StoryData.CoreSaveData());
-                if (masterCollection.sampleData != null)
-                    storyNames.AddRange(masterCollection.sampleData.myStoryList.Select(s => s.soundFileName).Where(n => n != ""));
+                storyNames.AddRange(masterCollection.sampleData.myStoryList.Select(s => s.soundFileName).Where(n => n != ""));
             }
             // Scenery that breaks plays its room state's variableSFX from the SFX bank.
-            StoryData.GameStoryCollection gameStory = new StoryData.GameStoryCollection();
-            CurrentDisplayManagers currentDM = new CurrentDisplayManagers();
-            currentDM.start();
-            currentDM.addReferences(masterCollection, gameStory);
-            masterCollection.addDataFragmentDataForSearches();
-            gameStory.initialize(masterCollection, currentDM.backgroundDM.stateData, currentDM.enemyAISampleA.enemyWaveList, new List<DisplayText>(), null);
-            gameStory.addStoryData();
             string loop;
-            foreach (int story in new[] { 1, 2, 3, 4, 5, 6, 9, 16, 100, 101, 102, 103, 104, 105, 110, 111, 112, 113, 114, 115, 116, 117, 118, 132, 137 })
+            foreach (int story in StorySetup.rooms)
             {
                 gameStory.loadStory(story, currentDM, new VariablesPerm(), out loop);
                 sfxNames.AddRange(currentDM.backgroundDM.stateData.Select(s => s.variableSFX).Where(n => n != "-1"));
