@@ -47,8 +47,9 @@ namespace Microsoft.Xna.Framework.GamerServices
             setAxis(1, keys, Keys.W, Keys.S);
             setAxis(2, keys, Keys.Left, Keys.Right);
             setAxis(3, keys, Keys.Up, Keys.Down);
-            SDL_JoystickSetVirtualAxis(joystick, 4, keys.IsKeyDown(Keys.Z) ? short.MaxValue : (short)0);
-            SDL_JoystickSetVirtualAxis(joystick, 5, keys.IsKeyDown(Keys.C) ? short.MaxValue : (short)0);
+            // A game controller's trigger axes run from short.MinValue (released) to short.MaxValue.
+            SDL_JoystickSetVirtualAxis(joystick, 4, keys.IsKeyDown(Keys.Z) ? short.MaxValue : short.MinValue);
+            SDL_JoystickSetVirtualAxis(joystick, 5, keys.IsKeyDown(Keys.C) ? short.MaxValue : short.MinValue);
         }
 
         // SDL's stick axes run from negative (left, up) to positive (right, down).

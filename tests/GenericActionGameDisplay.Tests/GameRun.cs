@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+
+namespace GenericActionGameDisplay.Tests
+{
+    // Runs Game1 as Program starts it, with a player at the keyboard of the controller stand-in: a
+    // script gives the keys held in each frame, after the game's own components have run. Saves go
+    // to a folder of the run's own.
+    class GameRun : GameComponent
+    {
+        const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        static readonly Keys[] none = new Keys[0];
+        // Finished games are kept, not disposed or finalized: that would shut down SDL and OpenAL,
+        // which the controller stand-in and the sound of the later runs in this process use.
+        static readonly List<Game1> finished = new List<Game1>();
+
+        public readonly Game1 game;
+        public readonly string storage = Path.Combine(Path.GetTempPath(), "gameRun" + Guid.NewGuid().ToString("N"));
+        public readonly Stopwatch clock = Stopwatch.StartNew();
+        IEnumerator<Keys[]> frames;
+        Exception failure;
+        int seconds;
+
+        GameRun(Game1 game) : base(game)
+        {
+            this.game = game;
+        }
+
+        public string saveFile(string name) { return Path.Combine(storage, "ColoniesData", name); }
+        public object get(string name) { return typeof(Game1).GetField(name, flags).GetValue(game); }
+        public void set(string name, object value) { typeof(Game1).GetField(name, flags).SetValue(game, value); }
+        public StoryData.GameStoryCollection story { get { return (StoryData.GameStoryCollection)get("gameStory"); } }
+        public CurrentDisplayManagers currentDM { get { return (CurrentDisplayManagers)get("currentDM"); } }
+        public DrawableGameComponentMenuSystem menu { get { return (DrawableGameComponentMenuSystem)get("dgcMenuSystem"); } }
+        public CurrentDisplayManagers.gameMainStateEnum state { get { return currentDM.gameMainState; } }
+        public string screenText { get { return string.Join("\n", ((List<DisplayText>)get("mySpriteText")).Select(t => t.getText())); } }
+
+        // Plays the script to its end; a failed assertion or a script longer than the time limit
+        // stops the game and fails the test.
+        public static GameRun play(Func<GameRun, IEnumerable<Keys[]>> script, int seconds = 90)
+        {
+            Game1 game = new Game1();
+            GameRun run = new GameRun(game) { seconds = seconds };
+            Environment.SetEnvironmentVariable("GAME_STORAGE_ROOT", run.storage);
+            try
+            {
+                run.frames = script(run).GetEnumerator();
+                game.Components.Add(run);
+                game.Run();
+                if (run.failure != null) throw new Exception("Script failed at " + run.clock.Elapsed, run.failure);
+                if (run.clock.Elapsed.TotalSeconds > seconds) throw new TimeoutException("story " + run.story.currentStoryId() + ", " + run.state);
+                return run;
+            }
+            finally
+            {
+                finished.Add(game);
+                Environment.SetEnvironmentVariable("GAME_STORAGE_ROOT", null);
+                Microsoft.Xna.Framework.GamerServices.Guide.answerMessageBox(null);
+                if (Directory.Exists(run.storage)) Directory.Delete(run.storage, true);
+            }
+        }
+
+        public override void Update(GameTime gameTime)
+        {
+            Keys[] keys = none;
+            try
+            {
+                if (!frames.MoveNext()) { Game.Exit(); return; }
+                keys = frames.Current;
+            }
+            catch (Exception e)
+            {
+                failure = e;
+                Game.Exit();
+            }
+            if (clock.Elapsed.TotalSeconds > seconds) Game.Exit();
+            Microsoft.Xna.Framework.GamerServices.VirtualGamePad.update(new KeyboardState(keys));
+        }
+
+        // Frames with nothing held until the condition holds.
+        public IEnumerable<Keys[]> until(Func<bool> condition)
+        {
+            while (!condition()) yield return none;
+        }
+
+        public IEnumerable<Keys[]> hold(double seconds, params Keys[] keys)
+        {
+            Stopwatch held = Stopwatch.StartNew();
+            while (held.Elapsed.TotalSeconds < seconds) yield return keys;
+        }
+
+        // A press of one frame, then one frame released.
+        public IEnumerable<Keys[]> press(Keys key)
+        {
+            yield return new[] { key };
+            yield return none;
+            yield return none;
+        }
+
+        // From the start-up videos to the main menu: A is pressed every second until the
+        // controller is claimed and the save list is written.
+        public IEnumerable<Keys[]> toMainMenu()
+        {
+            while (!File.Exists(saveFile("saveList.sav")))
+                yield return clock.Elapsed.TotalSeconds % 1 < .3 ? new[] { Keys.Enter } : none;
+            while (!(story.currentStoryId() == 1102 || story.currentStoryId() == 1002) || !screenText.Contains("Quit")) yield return none;
+        }
+
+        // Loads a story as Game1 does when a conversation passes on to it.
+        public void loadStory(int id)
+        {
+            ((List<DisplayText>)get("mySpriteText")).Clear();
+            string loop;
+            set("delayTextDraw", true);
+            set("pendingTextureLibraryId", story.loadStory(id, currentDM, (Data.VariablesPerm)get("myVariablesPerm"), out loop));
+        }
+    }
+}
