@@ -32,6 +32,8 @@ namespace GenericActionGameDisplay.Tests
             this.game = game;
         }
 
+        public Data.VariablesPerm variables { get { return (Data.VariablesPerm)get("myVariablesPerm"); } }
+        public static object read(object owner, string name) { return owner.GetType().GetField(name, flags).GetValue(owner); }
         public string saveFile(string name) { return Path.Combine(storage, "ColoniesData", name); }
         public object get(string name) { return typeof(Game1).GetField(name, flags).GetValue(game); }
         public void set(string name, object value) { typeof(Game1).GetField(name, flags).SetValue(game, value); }
@@ -39,6 +41,7 @@ namespace GenericActionGameDisplay.Tests
         public CurrentDisplayManagers currentDM { get { return (CurrentDisplayManagers)get("currentDM"); } }
         public DrawableGameComponentMenuSystem menu { get { return (DrawableGameComponentMenuSystem)get("dgcMenuSystem"); } }
         public CurrentDisplayManagers.gameMainStateEnum state { get { return currentDM.gameMainState; } }
+        public string phoneText { get { return string.Join("\n", ((List<DrawableGameComponentMenuSystem.spriteText>)typeof(DrawableGameComponentMenuSystem).GetField("spriteTextList", flags).GetValue(menu)).Select(t => t.text)); } }
         public string screenText { get { return string.Join("\n", ((List<DisplayText>)get("mySpriteText")).Select(t => t.getText())); } }
 
         // Plays the script to its end; a failed assertion or a script longer than the time limit
@@ -95,12 +98,25 @@ namespace GenericActionGameDisplay.Tests
             while (held.Elapsed.TotalSeconds < seconds) yield return keys;
         }
 
-        // A press of one frame, then one frame released.
+        // A press of a button or trigger: held until the controller reads it down, then released
+        // until it reads it up. The game may run several updates on one reading of the controller.
         public IEnumerable<Keys[]> press(Keys key)
         {
-            yield return new[] { key };
-            yield return none;
-            yield return none;
+            foreach (bool down in new[] { true, false })
+                do yield return down ? new[] { key } : none;
+                while (isDown(key) != down);
+        }
+
+        static bool isDown(Keys key)
+        {
+            GamePadState pad = GamePad.GetState(PlayerIndex.One);
+            switch (key)
+            {
+                case Keys.Enter: return pad.Buttons.A == ButtonState.Pressed;
+                case Keys.B: return pad.Buttons.B == ButtonState.Pressed;
+                case Keys.Tab: return pad.Buttons.Start == ButtonState.Pressed;
+                default: return pad.Triggers.Left > .5f;
+            }
         }
 
         // From the start-up videos to the main menu: A is pressed every second until the
@@ -110,6 +126,48 @@ namespace GenericActionGameDisplay.Tests
             while (!File.Exists(saveFile("saveList.sav")))
                 yield return clock.Elapsed.TotalSeconds % 1 < .3 ? new[] { Keys.Enter } : none;
             while (!(story.currentStoryId() == 1102 || story.currentStoryId() == 1002) || !screenText.Contains("Quit")) yield return none;
+        }
+
+        // Puts the reticle on the middle of the scenery that holds this examine id, as
+        // BackgroundDisplayManager.checkTargetExamine finds it, once the room's sheets are loaded.
+        public IEnumerable<Keys[]> aimAt(int examId)
+        {
+            BGStateData state = null;
+            Rectangle area = Rectangle.Empty;
+            while (area.IsEmpty)
+            {
+                yield return none;
+                state = currentDM.backgroundDM.stateData.First(s => s.examineDataID == examId && s.isActive);
+                Data.DisplayDataClips clip;
+                currentDM.backgroundDM.masterCollection.displayLibrary.getClip(state.clipId, out clip);
+                area = ((SpriteRectableDisplayManager)get("spriteRDM")).getSpriteRectangle(clip.myTextureMapName, clip.baseImageName, state.currentFrame);
+                area.Location = clip.position.ToPoint();
+            }
+            currentDM.currentTarget = area.Center.ToVector2();
+            yield return none;
+        }
+
+        // Moves a conversation's choice down with the stick until this one is highlighted.
+        public IEnumerable<Keys[]> choose(int question)
+        {
+            foreach (Keys[] k in until(() => !(bool)get("delayTextDraw"))) yield return k;
+            while (story.getCurrentQuestion() < question)
+            {
+                int from = story.getCurrentQuestion();
+                while (story.getCurrentQuestion() == from) yield return new[] { Keys.S };
+            }
+            foreach (Keys[] k in press(Keys.Enter)) yield return k;
+        }
+
+        // On the phone's main page, moves the highlight to the entry of this name and takes it.
+        public IEnumerable<Keys[]> openPhoneEntry(string name)
+        {
+            foreach (Keys[] k in until(() => phoneText.Contains("(Game Status - Paused)"))) yield return k;
+            System.Collections.IList entries = (System.Collections.IList)read(menu, "menuItemList");
+            int order = entries.Cast<DrawableGameComponentMenuSystem.menuItem>().Single(m => m.clipName == name).order;
+            while ((int)read(menu, "selectPosition") != order)
+                yield return new[] { (int)read(menu, "selectPosition") < order ? Keys.S : Keys.W };
+            foreach (Keys[] k in press(Keys.Enter)) yield return k;
         }
 
         // Loads a story as Game1 does when a conversation passes on to it.
