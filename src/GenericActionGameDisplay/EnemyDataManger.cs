@@ -283,7 +283,7 @@ namespace GenericActionGameDisplay
         /// </summary>
         private bool testFiredAtSpecific(Point p, Vector2 basePosition, Vector2 origin, Rectangle spriteRect, TextureData t)
         {
-            if (TestForHitNonAlphaValueOnTexture(p, basePosition, spriteRect))
+            if (TestForHitNonAlphaValueOnTexture(p, basePosition - origin, spriteRect))
             {
                 // Converts the point to sprite-local pixels. For a base of (300,200), an origin of
                 // (20,40) and a point of (310,190), the result is (30,30).
@@ -515,7 +515,8 @@ namespace GenericActionGameDisplay
 
         /// <summary>
         /// r is a copy that shadows the field of the same name, and only its size is used. The box
-        /// is placed with its top-left at basePosition, without subtracting the origin.
+        /// is placed with its top-left at the given position: for an enemy, where its frame is
+        /// drawn, basePosition less the origin.
         /// </summary>
         private bool TestForHitNonAlphaValueOnTexture(Point p, Vector2 basePosition, Rectangle r)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GenericActionGameDisplay;
 using GenericActionGameDisplay.Data;
 using Microsoft.Xna.Framework;
@@ -83,6 +84,35 @@ namespace GenericActionGameDisplay.Tests
         {
             Assert.Equal(90m, (decimal)shootSoldier(new Microsoft.Xna.Framework.Vector2(20, 5)).shield);
             Assert.Equal(0m, (decimal)shootSoldier(new Microsoft.Xna.Framework.Vector2(20, 20)).shield);
+        }
+
+        // A lower-level soldier of story 2, in a state whose clip has an origin, as
+        // EnemyDataManger.testFiredAt looks it up, with its frame at the bottom-right corner of its
+        // sheet: the last pixels of the frame, where it is drawn, hit or miss by their alpha, and
+        // the point just right of it is no hit.
+        [Fact]
+        public void shotAtTheLastPixelOfTheDrawnFrameReadsThatPixel()
+        {
+            CurrentDisplayManagers currentDM;
+            DisplayDataMasterCollection masterCollection;
+            string loop;
+            StorySetup.newStory(out currentDM, out masterCollection).loadStory(2, currentDM, new VariablesPerm(), out loop);
+            EnemyDisplayManagerLowerLevel soldier = currentDM.enemyDM.enemyDMLowerLevel[0];
+            DisplayDataClips clip = null;
+            soldier.EDMBase.selectCurrentStateData(soldier.EDMBase.stateData.First(state =>
+                masterCollection.displayLibrary.getClip(state.clipId, out clip) && clip.origin.X > 1).stateId);
+            soldier.EDMBase.setDisplay(new SpriteDisplayDataManager(), soldier.EDMBase.currentStateData);
+            SpriteRectableDisplayManager spriteRDM = new SpriteRectableDisplayManager();
+            Dictionary<int, Rectangle> frames = new Dictionary<int, Rectangle> { { soldier.EDMBase.currentStateData.currentFrame, new Rectangle(60, 40, 30, 50) } };
+            spriteRDM.addSpriteData(clip.myTextureMapName, new Dictionary<string, Dictionary<int, Rectangle>> { { clip.baseImageName, frames } });
+            TextureData sheet = new TextureData { textureName = clip.myTextureMapName, containsAlpha = new bool[90, 90] };
+            sheet.containsAlpha[89, 89] = true;
+            List<TextureData> textures = new List<TextureData> { sheet };
+            Vector2 lastPixel = soldier.EDMBase.basePosition - clip.origin + new Vector2(29, 49);
+            int examId;
+            Assert.True(currentDM.enemyDM.testFiredAt(true, lastPixel, textures, 20, soldier.positionType, out examId, false, spriteRDM));
+            Assert.False(currentDM.enemyDM.testFiredAt(true, lastPixel - Vector2.UnitX, textures, 20, soldier.positionType, out examId, false, spriteRDM));
+            Assert.False(currentDM.enemyDM.testFiredAt(true, lastPixel + Vector2.UnitX, textures, 20, soldier.positionType, out examId, false, spriteRDM));
         }
     }
 }
