@@ -265,6 +265,7 @@ namespace GenericActionGameDisplay
             }
 
             changeStateDetails(EDMBase.currentStateData, gameTime, soundEM);
+            EDMBase.addBaseData(instanceId, basePosition, depthOffset, baseDepthOffset, deadDepthOffset);
             EDMBase.setDisplay(spriteDM, EDMBase.currentStateData);
 
         }

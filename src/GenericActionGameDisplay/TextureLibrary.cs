@@ -100,6 +100,7 @@ namespace GenericActionGameDisplay
                     returnValue.Add("CorridorACompress");
                     returnValue.Add("RoomAEffects");
                     returnValue.Add("CorridorA");
+                    returnValue.Add("CorridorABlueSoldiers");
                     return returnValue;
                 case 9:
                     returnValue.Add("UI");
@@ -227,6 +228,7 @@ namespace GenericActionGameDisplay
                 case "StorageRoomA":
                     return "UpperOPP";
                 case "CorridorA":
+                case "CorridorABlueSoldiers":
                     return "UpperOPP";
                 case "BaseRoomACompressed":
                     return "UpperOPP";

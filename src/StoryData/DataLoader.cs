@@ -160,7 +160,8 @@ namespace StoryData
 
         /// <summary>
         /// Builds the clips, state data, cover list and, for some rooms, power data for background
-        /// refId. Rooms 2 and 4 share one layout, and room 3 does not touch the cover list.
+        /// refId. Rooms 2 and 4 are two corridors with the same door setup, and room 3 does not touch
+        /// the cover list.
         /// </summary>
         public void backGroundLoader(int refId, out bool resetBackgroundManager, List<string> texturesToDelete, List<CurrentDisplayManagers.coverData> coverDataList, VariablesPerm myVariablePerm)
         {
@@ -189,7 +190,7 @@ namespace StoryData
                     }
                 case 4:
                     {
-                        BGCorridorA_2(coverDataList);
+                        BGCorridorB_4(coverDataList);
                         break;
                     }
                 case 5:

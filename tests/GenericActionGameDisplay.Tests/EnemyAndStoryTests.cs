@@ -45,6 +45,9 @@ namespace GenericActionGameDisplay.Tests
             Assert.Contains(o, enemy.deleteIndependentStateData);
         }
 
+        // Corridor 2 (lower-level soldiers) and corridor 4 (corridor soldiers): the soldiers are
+        // drawn where the room places them, the sheets of their clips are among the textures the
+        // story loads, and every examine id of the background has examine data.
         [Fact]
         public void loadingAnActionStoryFillsTheRoomWithEnemies()
         {
@@ -52,11 +55,28 @@ namespace GenericActionGameDisplay.Tests
             DisplayDataMasterCollection masterCollection;
             StoryData.GameStoryCollection gameStory = StorySetup.newStory(out currentDM, out masterCollection);
             string loop;
-            gameStory.loadStory(2, currentDM, new VariablesPerm(), out loop);
-            Assert.Equal(2, gameStory.currentStoryId());
-            Assert.Equal(CurrentDisplayManagers.gameMainStateEnum.Action, currentDM.gameMainState);
-            Assert.NotEmpty(currentDM.enemyDM.enemyDMLowerLevel);
-            Assert.NotEmpty(currentDM.enemyAISampleA.enemyWaveList);
+            foreach (int story in new[] { 2, 4 })
+            {
+                List<string> textures = new TextureLibrary().getTextures(gameStory.loadStory(story, currentDM, new VariablesPerm(), out loop));
+                Assert.Equal(story, gameStory.currentStoryId());
+                Assert.Equal(CurrentDisplayManagers.gameMainStateEnum.Action, currentDM.gameMainState);
+                Assert.NotEmpty(currentDM.enemyAISampleA.enemyWaveList);
+                currentDM.updateEnemy(new SpriteDisplayDataManager());
+                List<EnemyDisplayManagerBase> soldiers = story == 2 ? currentDM.enemyDM.enemyDMLowerLevel.Select(e => e.EDMBase).ToList()
+                    : currentDM.enemyDM.enemyDMBlueCorridorA.Select(e => e.EDMBase).ToList();
+                List<Vector2> placed = story == 2 ? currentDM.enemyDM.enemyDMLowerLevel.Select(e => e.basePosition).ToList()
+                    : currentDM.enemyDM.enemyDMBlueCorridorA.Select(e => e.basePosition).ToList();
+                Assert.NotEmpty(soldiers);
+                Assert.Equal(placed, soldiers.Select(e => e.basePosition));
+                foreach (EnemyStateData state in soldiers.SelectMany(e => e.stateData))
+                {
+                    DisplayDataClips clip;
+                    Assert.True(masterCollection.displayLibrary.getClip(state.clipId, out clip));
+                    Assert.Contains(clip.myTextureMapName, textures);
+                }
+                foreach (BGStateData state in currentDM.backgroundDM.stateData.Where(s => s.examineDataID != -1))
+                    Assert.Equal(state.examineDataID, masterCollection.getExamineDataByID(state.examineDataID).ExamId);
+            }
         }
     }
 }

@@ -107,6 +107,7 @@ namespace GenericActionGameDisplay.Data
             else if (roomId == 2)
             {
                 addExamDoorOpen(12, "Basic Security Door", "Door leads to an exit via air shuttles", 16, 10, -1);
+                addExamDoorBroken(13, "Basic Security Door", "Door leads to exit - broken from blaster shot", 2, 3);
             }
             else if (roomId == 3)
             {
