@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework.Input;
 using GenericActionGameDisplay;
 using GenericActionGameDisplay.Data;
 using Microsoft.Xna.Framework;
@@ -133,6 +135,54 @@ namespace GenericActionGameDisplay.Tests
             Assert.True(currentDM.enemyDM.testFiredAt(true, lastPixel, textures, 20, soldier.positionType, out examId, false, spriteRDM));
             Assert.False(currentDM.enemyDM.testFiredAt(true, lastPixel - Vector2.UnitX, textures, 20, soldier.positionType, out examId, false, spriteRDM));
             Assert.False(currentDM.enemyDM.testFiredAt(true, lastPixel + Vector2.UnitX, textures, 20, soldier.positionType, out examId, false, spriteRDM));
+        }
+    }
+}
+
+namespace GenericActionGameDisplay.Tests
+{
+    public class PowerFixTests
+    {
+        // Fix / Open on the blasted door of corridor 2 (examine id 13), as the examine window hands
+        // the choice on once the reticle is on the door, then the rings played as Game1 plays them
+        // each frame: the right trigger spins the selected ring, the left stick selects the next.
+        [Fact]
+        public void allThreeRingsOnAddAChargeAndLeadToTheStoryOfRingOne()
+        {
+            CurrentDisplayManagers currentDM;
+            DisplayDataMasterCollection masterCollection;
+            string loop;
+            StoryData.GameStoryCollection gameStory = StorySetup.newStory(out currentDM, out masterCollection);
+            gameStory.loadStory(2, currentDM, new VariablesPerm(), out loop);
+            currentDM.gameTime = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+            typeof(CurrentDisplayManagers).GetField("currentExamineData", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(currentDM, masterCollection.getExamineDataByID(13));
+            currentDM.proccessUIInput(gameStory, new VariablesPerm());
+            Assert.Equal(CurrentDisplayManagers.gameMainStateEnum.PowerUI, currentDM.gameMainState);
+            currentDM.displayExploreSearchWindow.videoStopped();
+
+            BatteryData battery = currentDM.heroDM.currentBattery;
+            GamePadControl pad = new GamePadControl();
+            SpriteDisplayDataManager spriteDM = new SpriteDisplayDataManager();
+            Action<Vector2, float> play = (stick, trigger) =>
+            {
+                pad.getCurrentGamePad(new GamePadButtons(0), new GamePadThumbSticks(stick, Vector2.Zero), new GamePadDPad(),
+                    PlayerIndex.One, new GamePadTriggers(0, trigger), 16);
+                if (currentDM.gameMainState == CurrentDisplayManagers.gameMainStateEnum.PowerUI)
+                    currentDM.UIPowerFix(spriteDM, pad, gameStory, currentDM.soundEM);
+            };
+            play(Vector2.Zero, 0);
+            Assert.Equal(1000, battery.getCurrentEU());
+            play(Vector2.Zero, 1);
+            Assert.Equal(500, battery.getCurrentEU());
+            foreach (int frames in new[] { 140, 90, 70 })
+            {
+                for (int i = 0; i < frames; i++) play(Vector2.Zero, 1);
+                for (int i = 0; i < 10; i++) play(Vector2.UnitX, 0);
+            }
+            Assert.Equal(CurrentDisplayManagers.gameMainStateEnum.Video, currentDM.gameMainState);
+            Assert.Equal(masterCollection.powerDataList.Single(ring => ring.order == 1).nextStoryId, gameStory.pendingLoadLevel);
+            Assert.True(battery.pendingChargeEU > 0);
         }
     }
 }

@@ -170,13 +170,14 @@ namespace GenericActionGameDisplay.Tests
             foreach (Keys[] k in press(Keys.Enter)) yield return k;
         }
 
-        // Loads a story as Game1 does when a conversation passes on to it.
+        // Loads a story as Game1 does when a conversation passes on to it, the video player reset.
         public void loadStory(int id)
         {
             ((List<DisplayText>)get("mySpriteText")).Clear();
             string loop;
             set("delayTextDraw", true);
             set("pendingTextureLibraryId", story.loadStory(id, currentDM, (Data.VariablesPerm)get("myVariablesPerm"), out loop));
+            typeof(Game1).GetMethod("resetVideoPlayer", flags).Invoke(game, null);
         }
     }
 }
