@@ -35,13 +35,14 @@ namespace GenericActionGameDisplay.Tests
         public Data.VariablesPerm variables { get { return (Data.VariablesPerm)get("myVariablesPerm"); } }
         public static object read(object owner, string name) { return owner.GetType().GetField(name, flags).GetValue(owner); }
         public string saveFile(string name) { return Path.Combine(storage, "ColoniesData", name); }
-        public object get(string name) { return typeof(Game1).GetField(name, flags).GetValue(game); }
+        public object get(string name) { return read(game, name); }
+        public void invoke(string method) { typeof(Game1).GetMethod(method, flags).Invoke(game, null); }
         public void set(string name, object value) { typeof(Game1).GetField(name, flags).SetValue(game, value); }
         public StoryData.GameStoryCollection story { get { return (StoryData.GameStoryCollection)get("gameStory"); } }
         public CurrentDisplayManagers currentDM { get { return (CurrentDisplayManagers)get("currentDM"); } }
         public DrawableGameComponentMenuSystem menu { get { return (DrawableGameComponentMenuSystem)get("dgcMenuSystem"); } }
         public CurrentDisplayManagers.gameMainStateEnum state { get { return currentDM.gameMainState; } }
-        public string phoneText { get { return string.Join("\n", ((List<DrawableGameComponentMenuSystem.spriteText>)typeof(DrawableGameComponentMenuSystem).GetField("spriteTextList", flags).GetValue(menu)).Select(t => t.text)); } }
+        public string phoneText { get { return string.Join("\n", ((List<DrawableGameComponentMenuSystem.spriteText>)read(menu, "spriteTextList")).Select(t => t.text)); } }
         public string screenText { get { return string.Join("\n", ((List<DisplayText>)get("mySpriteText")).Select(t => t.getText())); } }
 
         // Plays the script to its end; a failed assertion or a script longer than the time limit
@@ -132,12 +133,11 @@ namespace GenericActionGameDisplay.Tests
         // BackgroundDisplayManager.checkTargetExamine finds it, once the room's sheets are loaded.
         public IEnumerable<Keys[]> aimAt(int examId)
         {
-            BGStateData state = null;
             Rectangle area = Rectangle.Empty;
             while (area.IsEmpty)
             {
                 yield return none;
-                state = currentDM.backgroundDM.stateData.First(s => s.examineDataID == examId && s.isActive);
+                BGStateData state = currentDM.backgroundDM.stateData.First(s => s.examineDataID == examId && s.isActive);
                 Data.DisplayDataClips clip;
                 currentDM.backgroundDM.masterCollection.displayLibrary.getClip(state.clipId, out clip);
                 area = ((SpriteRectableDisplayManager)get("spriteRDM")).getSpriteRectangle(clip.myTextureMapName, clip.baseImageName, state.currentFrame);
@@ -176,8 +176,8 @@ namespace GenericActionGameDisplay.Tests
             ((List<DisplayText>)get("mySpriteText")).Clear();
             string loop;
             set("delayTextDraw", true);
-            set("pendingTextureLibraryId", story.loadStory(id, currentDM, (Data.VariablesPerm)get("myVariablesPerm"), out loop));
-            typeof(Game1).GetMethod("resetVideoPlayer", flags).Invoke(game, null);
+            set("pendingTextureLibraryId", story.loadStory(id, currentDM, variables, out loop));
+            invoke("resetVideoPlayer");
         }
     }
 }

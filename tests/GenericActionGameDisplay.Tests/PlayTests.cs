@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using GenericActionGameDisplay.Data;
 using System.IO;
-using System.Reflection;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -158,7 +157,7 @@ namespace GenericActionGameDisplay.Tests
 
             Microsoft.Xna.Framework.GamerServices.Guide.setTrialModeForTest(false);
             yield return new Keys[0];
-            typeof(Game1).GetMethod("resetBaseGameData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(run.game, null);
+            run.invoke("resetBaseGameData");
             run.loadStory(1002);
             foreach (Keys[] k in run.choose(4)) yield return k;
             foreach (Keys[] k in run.until(() => run.screenText.Contains("Training Room - Niles Dead"))) yield return k;
