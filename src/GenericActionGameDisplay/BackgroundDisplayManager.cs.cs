@@ -734,11 +734,11 @@ namespace GenericActionGameDisplay
 
                     spriteRect = spriteRDM.getSpriteRectangle(clip.myTextureMapName, clip.baseImageName, clip.currentFrameNumber);
 
-                    // The first check is only a bounding box. After that, p is changed into pixel
-                    // coordinates in the texture map, sprite rectangle offset plus origin, before
-                    // the per-pixel alpha table is read. Only uncompressed textures carry that
-                    // table.
-                    if (TestForHitNonAlphaValueOnTexture(p, clip.position, spriteRect))
+                    // The first check is only a bounding box, where the frame is drawn (position
+                    // less the origin). After that, p is changed into pixel coordinates in the
+                    // texture map, sprite rectangle offset plus origin, before the per-pixel alpha
+                    // table is read. Only uncompressed textures carry that table.
+                    if (TestForHitNonAlphaValueOnTexture(p, clip.position - clip.origin, spriteRect))
                     {
                         foreach (TextureData textureData in myCurrentTextures)
                         {
@@ -779,10 +779,10 @@ namespace GenericActionGameDisplay
                     masterCollection.displayLibrary.getClip(state.clipId, out clip);
 
                     // When hit rectangles are present, only the first DamageSpecial rectangle is
-                    // used. If there is none, testRectangle keeps its value from an earlier state
-                    // or call.
+                    // used. If there is none, the state is not a target.
                     if (state.targetHitRectangles.Count > 0)
                     {
+                        testRectangle = Rectangle.Empty;
                         foreach (BGStateData.targetRectangles rect in state.targetHitRectangles)
                         {
                             if (rect.targetType == BGStateData.targetRectangles.targetTypeEnum.DamageSpecial)

@@ -955,10 +955,8 @@ namespace GenericActionGameDisplay
 
             if (batteryPopupDM.displayed & heroStatus.isShieldDisplayOn)
             {
-                // Both battery lines use id 51, so the second call overwrites the first. Only the
-                // charges line remains in the list, at the lower position.
                 addSpriteText(51, 1, new Vector2(815, 405), gameStory.coreData.currentBattery.getTotalEU().ToString() + " Total EU" );
-                addSpriteText(51, 1, new Vector2(815, 425), gameStory.coreData.currentBattery.getChargesRemaining() + " charges" );
+                addSpriteText(52, 1, new Vector2(815, 425), gameStory.coreData.currentBattery.getChargesRemaining() + " charges" );
                 heroDM.currentBattery = gameStory.coreData.currentBattery;
             }
             heroDM.gunDamage = gameStory.coreData.currentGunDmg;
@@ -1132,7 +1130,7 @@ namespace GenericActionGameDisplay
                         examIdForDataFragDM = coreSaveData.getDataRefIdByExamId(testExamId);
                     }
                     else
-                        if (currentExamId == 107)
+                        if (testExamId == 107)
                         {
                             BatteryData hold = new BatteryData();
                             hold.addBattery(2, "Adams/42", 1000, 20, 0.5m, 0.25m, 1);

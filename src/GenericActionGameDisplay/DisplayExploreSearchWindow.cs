@@ -401,7 +401,7 @@ namespace GenericActionGameDisplay
                 case StoryData.PowerData.color.Purple:
                     return 75;
                 case StoryData.PowerData.color.Black:
-                    return 75;
+                    return 77;
                 default:
                     return -1;
             }

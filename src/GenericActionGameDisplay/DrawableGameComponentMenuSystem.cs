@@ -666,10 +666,9 @@ namespace GenericActionGameDisplay
                         case "Load-Game":
                             nextMenuState = menuState.Load;
                             selectPosition = 1;
-                            // listList now refers to the same list object as loadFiles. A later
-                            // Clear() of listList, as done by the other add*List methods, would
-                            // also empty loadFiles.
-                            listList = loadFiles;
+                            // listList gets its own copy of loadFiles, so the Clear() of listList
+                            // in the other add*List methods leaves loadFiles as it is.
+                            listList = new List<listDisplay>(loadFiles);
                             currentTransitionState = transitionState.Exiting;
                             break;
                         case "Quit-Game":
@@ -1270,9 +1269,9 @@ namespace GenericActionGameDisplay
             if (displayStart != 1)
                 addDisplay("ArrowList", "UI", new Vector2(960, 171), new Vector2(22, 20.5f), 1, 1, 0.742f, menuSpriteDM);
 
-            // The down arrow shows while rows past the window remain. For example, with 8 rows, a
-            // maxDisplay of 6 and displayStart at 1, 1 + 6 < 8 is true.
-            if (displayStart + maxDisplay < listList.Count())
+            // The down arrow shows while rows past the window remain. For example, with 7 rows, a
+            // maxDisplay of 6 and displayStart at 1, 1 + 6 <= 7 is true.
+            if (displayStart + maxDisplay <= listList.Count())
                 addDisplay("ArrowList", "UI", new Vector2(960, 238), new Vector2(22, 20.5f), 0, 1, 0.742f, menuSpriteDM);
 
             foreach (listDisplay l in listList)
@@ -1374,7 +1373,7 @@ namespace GenericActionGameDisplay
             if (displayStart != 1)
                 addDisplay("ArrowList", "UI", new Vector2(960, 171), new Vector2(22, 20.5f), 1, 1, 0.742f, menuSpriteDM);
 
-            if (displayStart + maxDisplay < listList.Count())
+            if (displayStart + maxDisplay <= listList.Count())
                 addDisplay("ArrowList", "UI", new Vector2(960, 238), new Vector2(22, 20.5f), 0, 1, 0.742f, menuSpriteDM);
 
             foreach (listDisplay l in listList)
@@ -1697,6 +1696,8 @@ namespace GenericActionGameDisplay
                     addDisplay("SterlingHead", "UI", new Vector2(30, 140), Vector2.Zero, 0, 1, 0.742f, menuSpriteDM);
                 else if (currentMessage.sentFrom == MessageData.from.Niles)
                     addDisplay("NilesHead", "UI", new Vector2(40, 110), Vector2.Zero, 0, 1, 0.742f, menuSpriteDM);
+                else if (currentMessage.sentFrom == MessageData.from.Warrenn)
+                    addDisplay("WarrennHead", "UI", new Vector2(40, 110), Vector2.Zero, 0, 1, 0.742f, menuSpriteDM);
 
 
 
@@ -2062,7 +2063,7 @@ namespace GenericActionGameDisplay
 
                 foreach (string word in wordArray)
                 {
-                    if (myFont.MeasureString(line + word).Length() > width)
+                    if (myFont.MeasureString(line + word).X > width)
                     {
                         returnString += line + '\n';
                         line = string.Empty;

@@ -444,15 +444,14 @@ namespace GenericActionGameDisplay
                 if (state.nextStateId != state.stateId & state.nextStateId != -1)
                 {
                     this.flagForStateChange = true;
-                    // State 5 moves on to 8 when the roll is over 50. This writes over nextStateId
-                    // on the shared state data, so the change stays for later passes through state
-                    // 5.
+                    // State 5 moves on to 8 when the roll is over 50, for this pass only.
+                    int nextStateId = state.nextStateId;
                     if(state.stateId == 5)
                     {
                         if(getRandomRange(100) > damage)
-                            state.nextStateId = 8;
+                            nextStateId = 8;
                     }
-                    EDMBase.selectCurrentStateData(state.nextStateId);
+                    EDMBase.selectCurrentStateData(nextStateId);
                     // Checked after the state change, but against the state that just ended, so
                     // the sounds play as states 5 or 11 finish.
                     if (state.stateId == 5 | state.stateId == 11)

@@ -153,7 +153,7 @@ namespace GenericActionGameDisplay
         /// <summary>
         /// Builds this robot's state table. Instances 0, 1 and 2 each get their own rows for states
         /// 1 to 6; any other id gets only the shared rows below. The shared rows hold the effect
-        /// states the robot plays: 31, 32, 33 and 35, and the blast states 40 to 46.
+        /// states the robot plays: 31, 32, 33, 34 and 35, and the blast states 40 to 46.
         /// </summary>
         public void addStates(int randomNumber)
         {
@@ -239,8 +239,8 @@ namespace GenericActionGameDisplay
             }
 
             // These shared states are the ids passed to selectCurrentStateDataIndependent: 31, 32,
-            // 33 and 35 for impact, explosion, muzzle flash and shutdown, and 40 to 46 for the
-            // blasts that canFireRoomB returns.
+            // 33, 34 and 35 for impact, explosion, muzzle flash, shield hit and shutdown, and 40 to
+            // 46 for the blasts that canFireRoomB returns.
             addState = new EnemyStateData();
             addState = EDMBase.addEnemyStateData(106, 33, -1, -1, -1, -1, -1, false, 0, 0,false );
             stateData.Add(addState);
@@ -251,6 +251,10 @@ namespace GenericActionGameDisplay
 
             addState = new EnemyStateData();
             addState = EDMBase.addEnemyStateData(132, 32, -1, -1, -1, -1, -1, false, 10, 23,false );
+            stateData.Add(addState);
+
+            addState = new EnemyStateData();
+            addState = EDMBase.addEnemyStateData(133, 34, -1, -1, -1, -1, -1, false, 0, 4,false );
             stateData.Add(addState);
 
             addState = new EnemyStateData();

@@ -615,7 +615,7 @@ namespace GenericActionGameDisplay {
                     // Blocks this frame until the container opens. The wait handle is closed after
                     // EndOpenContainer.
                     result.AsyncWaitHandle.WaitOne();
-                    Microsoft.Xna.Framework.Storage.StorageContainer container = this.storageDevice.EndOpenContainer(result);
+                    using Microsoft.Xna.Framework.Storage.StorageContainer container = this.storageDevice.EndOpenContainer(result);
                     result.AsyncWaitHandle.Close();
                     // Set once the container has opened, so the catch can tell a device failure
                     // (error 1) from a bad or unreadable file (error 3 or 13).
@@ -629,7 +629,7 @@ namespace GenericActionGameDisplay {
                         loadType = "CreateFirstTime";
                         return;
                     }
-                    System.IO.Stream stream = container.OpenFile(filename,System.IO.FileMode.Open);
+                    using System.IO.Stream stream = container.OpenFile(filename,System.IO.FileMode.Open);
                     System.Xml.Serialization.XmlSerializer x = new System.Xml.Serialization.XmlSerializer(typeof(BaseSaveDataElement));
                     gameStory.myBaseSaveData = (BaseSaveDataElement)x.Deserialize(stream);
                     stream.Close();
@@ -650,7 +650,7 @@ namespace GenericActionGameDisplay {
                 try {
                     IAsyncResult result = this.storageDevice.BeginOpenContainer("ColoniesData", null, null);
                     result.AsyncWaitHandle.WaitOne();
-                    Microsoft.Xna.Framework.Storage.StorageContainer container = this.storageDevice.EndOpenContainer(result);
+                    using Microsoft.Xna.Framework.Storage.StorageContainer container = this.storageDevice.EndOpenContainer(result);
                     result.AsyncWaitHandle.Close();
                     hitErrorIsContainerFinding = true;
                     string filename = "savedata" + gameStory.pendingLoadLevel.ToString() + ".sav";
@@ -660,7 +660,7 @@ namespace GenericActionGameDisplay {
                         loadType = "X";
                         return;
                     }
-                    System.IO.Stream stream = container.OpenFile(filename, System.IO.FileMode.Open);
+                    using System.IO.Stream stream = container.OpenFile(filename, System.IO.FileMode.Open);
                     System.Xml.Serialization.XmlSerializer x = new System.Xml.Serialization.XmlSerializer(typeof(StoryData.CoreSaveData));
                     gameStory.coreData = (StoryData.CoreSaveData)x.Deserialize(stream);
                     stream.Close();
@@ -682,14 +682,13 @@ namespace GenericActionGameDisplay {
                 try {
                     IAsyncResult result = this.storageDevice.BeginOpenContainer("ColoniesData", null, null);
                     result.AsyncWaitHandle.WaitOne();
-                    Microsoft.Xna.Framework.Storage.StorageContainer container = this.storageDevice.EndOpenContainer(result);
+                    using Microsoft.Xna.Framework.Storage.StorageContainer container = this.storageDevice.EndOpenContainer(result);
                     result.AsyncWaitHandle.Close();
 
                     //Setup the Save on Disk
                     string filename = "saveList.sav";
                     if (container.FileExists(filename)) container.DeleteFile(filename);
-                    System.IO.Stream stream;
-                    stream = container.CreateFile(filename);
+                    using System.IO.Stream stream = container.CreateFile(filename);
                     System.Xml.Serialization.XmlSerializer x = new System.Xml.Serialization.XmlSerializer(typeof(BaseSaveDataElement));
                     x.Serialize(stream, gameStory.myBaseSaveData);
                     stream.Close();
@@ -704,14 +703,13 @@ namespace GenericActionGameDisplay {
                 try {
                     IAsyncResult result = this.storageDevice.BeginOpenContainer("ColoniesData", null, null);
                     result.AsyncWaitHandle.WaitOne();
-                    Microsoft.Xna.Framework.Storage.StorageContainer container = this.storageDevice.EndOpenContainer(result);
+                    using Microsoft.Xna.Framework.Storage.StorageContainer container = this.storageDevice.EndOpenContainer(result);
                     result.AsyncWaitHandle.Close();
 
                     //Setup the Save on Disk
                     string filename = "saveList.sav";
                     if (container.FileExists(filename)) container.DeleteFile(filename);
-                    System.IO.Stream stream;
-                    stream = container.CreateFile(filename);
+                    using System.IO.Stream stream = container.CreateFile(filename);
                     System.Xml.Serialization.XmlSerializer x = new System.Xml.Serialization.XmlSerializer(typeof(BaseSaveDataElement));
                     x.Serialize(stream, gameStory.myBaseSaveData);
                     stream.Close();
@@ -730,7 +728,7 @@ namespace GenericActionGameDisplay {
                 try {
                     IAsyncResult result = this.storageDevice.BeginOpenContainer("ColoniesData", null, null);
                     result.AsyncWaitHandle.WaitOne();
-                    Microsoft.Xna.Framework.Storage.StorageContainer container = this.storageDevice.EndOpenContainer(result);
+                    using Microsoft.Xna.Framework.Storage.StorageContainer container = this.storageDevice.EndOpenContainer(result);
                     result.AsyncWaitHandle.Close();
 
                     //Setup the Save on Disk
@@ -738,8 +736,7 @@ namespace GenericActionGameDisplay {
                     // The old file is deleted before creating the new one, so the file is fully
                     // replaced.
                     if (container.FileExists(filename)) container.DeleteFile(filename);
-                    System.IO.Stream stream;
-                    stream = container.CreateFile(filename);
+                    using System.IO.Stream stream = container.CreateFile(filename);
                     System.Xml.Serialization.XmlSerializer x = new System.Xml.Serialization.XmlSerializer(typeof(StoryData.CoreSaveData));
                     x.Serialize(stream, gameStory.coreData);
                     stream.Close();
@@ -1305,6 +1302,7 @@ namespace GenericActionGameDisplay {
                             dgcMenuSystem.coreSaveData = gameStory.coreData;
                             currentDM.heroDM.currentBattery = gameStory.coreData.currentBattery;
                             pendingTextureLibraryId = gameStory.loadStory(gameStory.coreData.currentStory, currentDM, myVariablesPerm, out newLoop);
+                            addNewLoop(newLoop);
                             if (currentDM.gameMainState == CurrentDisplayManagers.gameMainStateEnum.Conversation) playConversationSound();
                         }
                     }
@@ -1466,10 +1464,8 @@ namespace GenericActionGameDisplay {
                     } else if (s.isTrackAble && s.soundType == SoundEffectsManager.soundData.soundEffectType.SFX) {
                         bool needToPlayB = false;
                         foreach (Cue cB in this.playingLoopQue) {
-                            // The comparison uses the field c (the last cue created), not
-                            // s.soundName. c can be null before the first tracked voice or SFX has
-                            // been made.
-                            if (cB.Name == c.Name && !cB.IsStopped) {
+                            // The same tracked effect is not started again while it still plays.
+                            if (cB.Name == s.soundName && !cB.IsStopped) {
                                 needToPlayB = true;
                                 break;
                             }

@@ -580,7 +580,8 @@ namespace GenericActionGameDisplay
                             {
                                 
                                 heroStatus.currectActionType = HeroStatusData.currentAction.Aiming;
-                                timeLastCaptureStatus = gameTime.TotalGameTime;
+                                if (previousAction != HeroStatusData.currentAction.Aiming)
+                                    timeLastCaptureStatus = gameTime.TotalGameTime;
                                
                             }
                             break;
@@ -785,10 +786,10 @@ namespace GenericActionGameDisplay
                     timeLastCaptureStatus = gameTime.TotalGameTime;
                 heroStatus.timeLength = gameTime.TotalGameTime.TotalMilliseconds - timeLastCaptureStatus.TotalMilliseconds;
                 heroStatus.currentPosition = basePosition;
-                // Sustained bursts raise the shake: 3..9 shots add 1, 11..20 add 2, over 20 add 3.
+                // Sustained bursts raise the shake: 3..9 shots add 1, 10..20 add 2, over 20 add 3.
                 if (burstCount > 2 && burstCount < 10)
                     shake.currentShakeLevel++;
-                else if (burstCount > 10 && burstCount <= 20)
+                else if (burstCount >= 10 && burstCount <= 20)
                     shake.currentShakeLevel += 2;
                 else if (burstCount > 20)
                     shake.currentShakeLevel += 3;
@@ -883,8 +884,8 @@ namespace GenericActionGameDisplay
                     currentStateFromInput = HeroDisplayManager.baseStateEnum.ShotByEnemy;
                 }
 
-                // Death is flagged only below zero. hp of exactly 0 is not marked dead.
-                if (hp < 0)
+                // Death is flagged at zero hp or below.
+                if (hp <= 0)
                 {
                     heroStatus.isDead = true;
                 }

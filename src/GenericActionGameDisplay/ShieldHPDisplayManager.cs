@@ -61,9 +61,8 @@ namespace GenericActionGameDisplay
             float _x = 0;
             float _y = 0;
             
-            // Convert.ToInt32 on a decimal rounds to nearest, half to even, so 300 EU gives 2
-            // icons and 500 EU also gives 2.
-            int shieldCount = Convert.ToInt32( Convert.ToDecimal( currentBattery.getTotalEU()) / 200);
+            // Whole 200 EU blocks only, so 300 EU gives 1 icon and 500 EU gives 2.
+            int shieldCount = currentBattery.getTotalEU() / 200;
 
             _x = 289;
 
@@ -147,7 +146,7 @@ namespace GenericActionGameDisplay
                         s.clipName = "NewShield";
                         s.currentFrame = 0;
                     }
-                    else if (currentEU > s.EUStart && currentEU < s.EUEnd)
+                    else if (currentEU >= s.EUStart && currentEU < s.EUEnd)
                     {
                         s.isActive = true;
                         s.currentFrame = getFrame(currentEU - Convert.ToInt32(s.EUStart));
@@ -283,7 +282,7 @@ namespace GenericActionGameDisplay
                         decimal health = Convert.ToDecimal(currentHP) / maxHp;
                         if (health > 1) health = 1;
                         d.spriteWidthOverride = System.Convert.ToInt32(Convert.ToDecimal(382) * health);
-                        if (currentHP > 298)
+                        if (currentHP >= maxHp)
                             d.spriteWidthOverride = 382;
                     }
 

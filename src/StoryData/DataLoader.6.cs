@@ -261,7 +261,7 @@ namespace StoryData
                 tempDM = new EnemyDisplayManagerLowerLevel();
                 tempDM.addInstance(0, new Microsoft.Xna.Framework.Vector2(303, 235), 0f, 60, 20, instanceId, 0.30f, 0.016f, 1, masterCollection, 100, currentDM, myRandom, random, false, difficulty);
                 currentDM.enemyDM.enemyDMLowerLevel.Add(tempDM);
-                instanceId = 105;
+                instanceId = getNextExamId();
                 tempDM = new EnemyDisplayManagerLowerLevel();
                 // This second enemy gets true for the flag that is false everywhere else in this
                 // file.

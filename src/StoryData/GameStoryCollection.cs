@@ -1277,10 +1277,10 @@ namespace StoryData
             addLoopToStory(139, 5);
 
             addStory(140, StoryData.storyDataTypeEnum.Video, 137, 204, -1, "Elevator Down",4,-1);
-            addLoopToStory(139, 5);
+            addLoopToStory(140, 5);
 
             addStory(141, StoryData.storyDataTypeEnum.Video, 138, 110, -1, "Throwing Battery",4,-1);
-            addLoopToStory(139, 5);
+            addLoopToStory(141, 5);
 
             addStory(142, StoryData.storyDataTypeEnum.Video, 351, 1007, 1, "Ride to New", 4, -1);
             

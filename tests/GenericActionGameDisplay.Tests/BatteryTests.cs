@@ -42,5 +42,22 @@ namespace GenericActionGameDisplay.Tests
             b.addEnergy(1000);
             Assert.False(b.addCharge());
         }
+
+        // One shield icon for each 200 EU, drawn once they have popped up: with 400 EU left the
+        // first two are full and the third, from 400 EU on, is empty.
+        [Fact]
+        public void shieldIconsFillByTheEnergyLeft()
+        {
+            BatteryData b = newBattery();
+            b.addDamage(600);
+            ShieldHPDisplayManager shieldHP = new ShieldHPDisplayManager();
+            SpriteDisplayDataManager spriteDM = new SpriteDisplayDataManager();
+            for (int i = 0; i < 30; i++)
+            {
+                spriteDM.resetDisplayList();
+                shieldHP.addShieldHeathDisplay(spriteDM, b, 500, 500, new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(100)), new HeroStatusData());
+            }
+            Assert.Equal(new[] { 10, 10, 0, 0, 0 }, spriteDM.displayList.FindAll(d => d.isDisplayed && d.baseImageName == "NewShield").ConvertAll(d => d.currentFrame));
+        }
     }
 }

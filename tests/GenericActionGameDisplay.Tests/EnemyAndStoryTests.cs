@@ -80,6 +80,19 @@ namespace GenericActionGameDisplay.Tests
                     Assert.Equal(state.examineDataID, masterCollection.getExamineDataByID(state.examineDataID).ExamId);
             }
         }
+
+        // Lower level B (story 104): each soldier carries a fragment of a soldier data file, the
+        // exam ids 100 to 102 that the room hands out.
+        [Fact]
+        public void soldiersOfARoomCarryItsDataFiles()
+        {
+            CurrentDisplayManagers currentDM;
+            DisplayDataMasterCollection masterCollection;
+            string loop;
+            StorySetup.newStory(out currentDM, out masterCollection).loadStory(104, currentDM, new VariablesPerm(), out loop);
+            Assert.Equal(2, currentDM.enemyDM.enemyDMLowerLevel.Count);
+            Assert.All(currentDM.enemyDM.enemyDMLowerLevel, soldier => Assert.InRange(soldier.examId, 100, 102));
+        }
     }
 }
 
@@ -99,6 +112,27 @@ namespace GenericActionGameDisplay.Tests
             soldier.changeStateSoldier(new SpriteDisplayDataManager(), new HeroStatusData(),
                 new Microsoft.Xna.Framework.GameTime(System.TimeSpan.Zero, System.TimeSpan.FromMilliseconds(16)), new SoundEffectsManager());
             return soldier;
+        }
+
+        // Training room B (story 101): the first robot's shield is up, and a shot on it plays the
+        // robot's shield hit.
+        [Fact]
+        public void shotOnARobotsShieldPlaysTheShieldHit()
+        {
+            CurrentDisplayManagers currentDM;
+            DisplayDataMasterCollection masterCollection;
+            string loop;
+            StorySetup.newStory(out currentDM, out masterCollection).loadStory(101, currentDM, new VariablesPerm(), out loop);
+            EnemyDisplayTrainingRobot robot = currentDM.enemyDM.enemyDMTrainingRobot[0];
+            Microsoft.Xna.Framework.GameTime time = new Microsoft.Xna.Framework.GameTime(System.TimeSpan.Zero, System.TimeSpan.FromMilliseconds(16));
+            robot.changeStateRobotRoomB(new SpriteDisplayDataManager(), new HeroStatusData(), time, new SoundEffectsManager());
+            Assert.True(robot.shield > 0);
+            robot.pendingDamage = 20;
+            robot.changeStateRobotRoomB(new SpriteDisplayDataManager(), new HeroStatusData(), time, new SoundEffectsManager());
+            DisplayDataClips clip;
+            EnemyStateData shieldHit = Assert.Single(robot.EDMBase.independentStateData, o => o.stateData.stateId == 34).stateData;
+            Assert.True(masterCollection.displayLibrary.getClip(shieldHit.clipId, out clip));
+            Assert.Equal("RobotShield", clip.baseImageName);
         }
 
         [Fact]

@@ -79,7 +79,7 @@ namespace GenericActionGameDisplay.Tests
         }
 
         // A cabinet of storage room A (story 3) holds a single data file, a soldier of training room
-        // C (story 102) a fragment of one.
+        // C (story 102) a fragment of one, and Niles' body there a battery.
         [Fact]
         public void searchingGivesSingleDataAndOneFragmentPerHotspot()
         {
@@ -112,6 +112,12 @@ namespace GenericActionGameDisplay.Tests
             foreach (Keys[] k in run.press(Keys.Enter)) yield return k;
             Assert.Equal(CurrentDisplayManagers.gameMainStateEnum.Explore, run.state);
             Assert.Equal(1, core.getDataFragCount(100));
+
+            foreach (Keys[] k in run.aimAt(107)) yield return k;
+            foreach (Keys[] k in run.press(Keys.Enter)) yield return k;
+            foreach (Keys[] k in run.until(() => ((SearchResultData)GameRun.read(run.currentDM, "searchData")).results.Count > 0)) yield return k;
+            foreach (Keys[] k in run.press(Keys.Enter)) yield return k;
+            Assert.Equal(2, core.getNumberOfBatteries());
         }
 
         static T readSave<T>(GameRun run, string name)
@@ -165,6 +171,16 @@ namespace GenericActionGameDisplay.Tests
             foreach (Keys[] k in run.until(() => run.story.currentStoryId() == 102)) yield return k;
             Assert.True(run.variables.checkForInventory("OPP_KeyA"));
             Assert.Equal(700, run.currentDM.heroDM.currentBattery.getCurrentEU());
+
+            // The phone's load list outlasts a visit to another of its lists.
+            foreach (Keys[] k in run.press(Keys.Tab)) yield return k;
+            foreach (string page in new[] { "Load-Game", "Inventory" })
+            {
+                foreach (Keys[] k in run.openPhoneEntry(page)) yield return k;
+                foreach (Keys[] k in run.hold(1)) yield return k;
+                foreach (Keys[] k in run.press(Keys.B)) yield return k;
+            }
+            Assert.Equal("Training Room - Niles Dead", Assert.Single(run.menu.loadFiles).var2);
         }
 
         // In training room C: Sterling's message as story 101 delivers it, and the fragments of
@@ -239,6 +255,24 @@ namespace GenericActionGameDisplay.Tests
                 foreach (Keys[] k in run.hold(.5)) yield return k;
             }
             throw new Xunit.Sdk.XunitException("the game goes on after Quit Current Game");
+        }
+
+        // Two tracked effects asked for at once, as two spinning power rings ask each frame, both
+        // play; one still playing is not started again.
+        [Fact]
+        public void trackedEffectsPlayTogetherButNotTwice()
+        {
+            GameRun.play(trackedEffects);
+        }
+
+        static IEnumerable<Keys[]> trackedEffects(GameRun run)
+        {
+            foreach (Keys[] k in run.toMainMenu()) yield return k;
+            foreach (string name in new[] { "spinLeft", "spinCenter", "spinLeft" })
+                run.currentDM.soundEM.addSFXFloat(name, 0, true);
+            yield return new Keys[0];
+            List<Microsoft.Xna.Framework.Audio.Cue> playing = (List<Microsoft.Xna.Framework.Audio.Cue>)run.get("playingLoopQue");
+            Assert.Equal(new[] { "spinCenter", "spinLeft" }, playing.Select(c => c.Name).OrderBy(n => n));
         }
 
         // The trial main menu's Purchase Game opens the marketplace, which sells nothing here.

@@ -958,7 +958,7 @@ namespace GenericActionGameDisplay.Data
             dataFragList.Add(tempDataFrag);
             tempDataFrag = new DataFragmentData();
             // Data File 1 - Encrypted data file - C
-            tempDataFrag.dataId = 23;
+            tempDataFrag.dataId = 3;
             tempDataFrag.fragmentId = 3;
             tempDataFrag.sliceLetter = "C";
             tempDataFrag.correctOrder = 3;

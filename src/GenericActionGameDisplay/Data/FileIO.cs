@@ -11,13 +11,13 @@ namespace GenericActionGameDisplay.Data
 
         /// <summary>
         /// Reads Content/XML beside the program, wherever it is started from; a missing file or bad XML
-        /// throws, and the stream is then left open because Close is skipped.
+        /// throws, and the stream is closed all the same.
         /// </summary>
         public SampleData loadData(string fileName)
         {
             String dirSave = Path.Combine(AppContext.BaseDirectory, "Content", "XML", fileName + ".xml");
 
-            FileStream fs = new FileStream(dirSave, FileMode.Open, FileAccess.Read, FileShare.Read);
+            using FileStream fs = new FileStream(dirSave, FileMode.Open, FileAccess.Read, FileShare.Read);
             XmlSerializer xs = new XmlSerializer(typeof(SampleData));
             SampleData theData = (SampleData)xs.Deserialize(fs);
             fs.Close();
