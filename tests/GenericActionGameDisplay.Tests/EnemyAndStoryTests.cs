@@ -88,8 +88,7 @@ namespace GenericActionGameDisplay.Tests
         {
             CurrentDisplayManagers currentDM;
             DisplayDataMasterCollection masterCollection;
-            string loop;
-            StorySetup.newStory(out currentDM, out masterCollection).loadStory(104, currentDM, new VariablesPerm(), out loop);
+            StorySetup.loadRoom(104, out currentDM, out masterCollection);
             Assert.Equal(2, currentDM.enemyDM.enemyDMLowerLevel.Count);
             Assert.All(currentDM.enemyDM.enemyDMLowerLevel, soldier => Assert.InRange(soldier.examId, 100, 102));
         }
@@ -121,8 +120,7 @@ namespace GenericActionGameDisplay.Tests
         {
             CurrentDisplayManagers currentDM;
             DisplayDataMasterCollection masterCollection;
-            string loop;
-            StorySetup.newStory(out currentDM, out masterCollection).loadStory(101, currentDM, new VariablesPerm(), out loop);
+            StorySetup.loadRoom(101, out currentDM, out masterCollection);
             EnemyDisplayTrainingRobot robot = currentDM.enemyDM.enemyDMTrainingRobot[0];
             Microsoft.Xna.Framework.GameTime time = new Microsoft.Xna.Framework.GameTime(System.TimeSpan.Zero, System.TimeSpan.FromMilliseconds(16));
             robot.changeStateRobotRoomB(new SpriteDisplayDataManager(), new HeroStatusData(), time, new SoundEffectsManager());
@@ -151,8 +149,7 @@ namespace GenericActionGameDisplay.Tests
         {
             CurrentDisplayManagers currentDM;
             DisplayDataMasterCollection masterCollection;
-            string loop;
-            StorySetup.newStory(out currentDM, out masterCollection).loadStory(2, currentDM, new VariablesPerm(), out loop);
+            StorySetup.loadRoom(2, out currentDM, out masterCollection);
             EnemyDisplayManagerLowerLevel soldier = currentDM.enemyDM.enemyDMLowerLevel[0];
             DisplayDataClips clip = null;
             soldier.EDMBase.selectCurrentStateData(soldier.EDMBase.stateData.First(state =>
@@ -185,9 +182,7 @@ namespace GenericActionGameDisplay.Tests
         {
             CurrentDisplayManagers currentDM;
             DisplayDataMasterCollection masterCollection;
-            string loop;
-            StoryData.GameStoryCollection gameStory = StorySetup.newStory(out currentDM, out masterCollection);
-            gameStory.loadStory(2, currentDM, new VariablesPerm(), out loop);
+            StoryData.GameStoryCollection gameStory = StorySetup.loadRoom(2, out currentDM, out masterCollection);
             currentDM.gameTime = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
             typeof(CurrentDisplayManagers).GetField("currentExamineData", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(currentDM, masterCollection.getExamineDataByID(13));

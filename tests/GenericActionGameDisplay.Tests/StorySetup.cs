@@ -24,5 +24,14 @@ namespace GenericActionGameDisplay.Tests
             gameStory.addStoryData();
             return gameStory;
         }
+
+        // A new story with this room loaded.
+        public static StoryData.GameStoryCollection loadRoom(int story, out CurrentDisplayManagers currentDM, out DisplayDataMasterCollection masterCollection)
+        {
+            string loop;
+            StoryData.GameStoryCollection gameStory = newStory(out currentDM, out masterCollection);
+            gameStory.loadStory(story, currentDM, new VariablesPerm(), out loop);
+            return gameStory;
+        }
     }
 }
