@@ -114,8 +114,7 @@ namespace GenericActionGameDisplay
         {
             // Next(range) returns 0 to range-1, so the +1 makes the result run from 1 to range
             // inclusive. For example, getRandom(95) gives 1 to 95.
-            int getRandomNumberBetween = myRandom.Next(range) + 1;
-            return getRandomNumberBetween;
+            return myRandom.Next(range) + 1;
         }
         /// <summary>
         /// Returns the clipId of the first active BGVideo state, or -1 if there is none.
@@ -216,9 +215,8 @@ namespace GenericActionGameDisplay
             if (firstTime)
             {
                 firstTime = false;
-                foreach (var state in stateData)
+                foreach (BGStateData currState in stateData)
                 {
-                    BGStateData currState = state;
                     if (currState.isActive && currState.baseType != baseStateEnum.BGVideo)
                     {
                         selectCurrentStateData(currState.clipId);
@@ -226,9 +224,8 @@ namespace GenericActionGameDisplay
                 }
             }
 
-            foreach (var state in stateData)
+            foreach (BGStateData currState in stateData)
             {
-                BGStateData currState = state;
                 if (currState.isActive && currState.baseType != baseStateEnum.BGVideo)
                 {
                     if (currState.variableAction == "GunFlash" && currState.isDisplayAble)
@@ -367,32 +364,31 @@ namespace GenericActionGameDisplay
         }
         private void CoverDamageUpdateDisplay(SpriteDisplayDataManager spriteDM)
         {
-            foreach (var crn in coverDisplayList)
+            foreach (CoverDisplayFX cover in coverDisplayList)
             {
-                CoverDisplayFX cnr = crn;
-                cnr.counter++;
+                cover.counter++;
 
                 // Once counter passes 3, it is never reset, so the effect advances one frame on
                 // every later call. The first three calls only hold the start frame.
-                if (cnr.counter > 3)
-                    cnr.currentFrame += 1;
+                if (cover.counter > 3)
+                    cover.currentFrame += 1;
 
                 // An effect with pauseAtEnd stays on its last frame and is drawn every frame until
                 // reset() clears the list. An effect without it is dropped once it runs past
                 // endFrame.
-                if (cnr.currentFrame > cnr.endFrame && !cnr.pauseAtEnd)
-                    cnr.isActive = false;
-                else if (cnr.currentFrame > cnr.endFrame)
-                    cnr.currentFrame = cnr.endFrame;
+                if (cover.currentFrame > cover.endFrame && !cover.pauseAtEnd)
+                    cover.isActive = false;
+                else if (cover.currentFrame > cover.endFrame)
+                    cover.currentFrame = cover.endFrame;
 
-                if (cnr.isActive)
+                if (cover.isActive)
                 {
                     d = spriteDM.getNextAvailableDisplay();
-                    d.textureName = cnr.textureName;
-                    d.position = cnr.position;
-                    d.baseImageName = cnr.baseName;
-                    d.currentFrame = cnr.currentFrame;
-                    d.depth = cnr.depth;
+                    d.textureName = cover.textureName;
+                    d.position = cover.position;
+                    d.baseImageName = cover.baseName;
+                    d.currentFrame = cover.currentFrame;
+                    d.depth = cover.depth;
 
                     d.objectType = DisplayDataGameVersion.ObjectTypeEnum.Effect;
                 }
@@ -400,12 +396,11 @@ namespace GenericActionGameDisplay
             // Only the first inactive effect is removed on each call, and the loop breaks right
             // after Remove because changing the list while a foreach is still running over it
             // throws. Any other finished effects are removed on later frames.
-            foreach (var crn in coverDisplayList)
+            foreach (CoverDisplayFX cover in coverDisplayList)
             {
-                CoverDisplayFX cnr = crn;
-                if (!cnr.isActive)
+                if (!cover.isActive)
                 {
-                    coverDisplayList.Remove(cnr);
+                    coverDisplayList.Remove(cover);
                     break;
                 }
             }
@@ -531,8 +526,8 @@ namespace GenericActionGameDisplay
         private float originOffsetForBoxes()
         {
             int countDisplay = 0;
-            foreach (var crn in coverDisplayList)
-                if (crn.baseName == "BoxPieces")
+            foreach (var cover in coverDisplayList)
+                if (cover.baseName == "BoxPieces")
                     countDisplay++;
 
             // Each BoxPieces effect already in the list pushes the new one 0.0012 deeper, so
@@ -916,18 +911,18 @@ namespace GenericActionGameDisplay
         {
             if (WallHits.Count > 0)
             {
-                float the_Depth = 0f;
+                float hitDepth = 0f;
                 foreach (var hit in WallHits)
                 {
                     masterCollection.displayLibrary.getClip(hit.clipId, out clip);
 
                     // Each later hole is drawn 0.001 deeper, so overlapping holes keep their
                     // order. Holes at the end of a long list sit up to about 0.1 deeper.
-                    the_Depth += 0.001f;
+                    hitDepth += 0.001f;
                     d = spriteDM.getNextAvailableDisplay();
                     d.textureName = masterCollection.displayLibrary.getTextureByClipId(hit.clipId);
                     d.position = hit.targetPosition;
-                    d.depth = clip.depthOffset + clip.depth + the_Depth;
+                    d.depth = clip.depthOffset + clip.depth + hitDepth;
                     d.scale = clip.scale;
                     d.origin = clip.origin;
                     d.baseImageName = clip.baseImageName;
