@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using XnaVector2 = Microsoft.Xna.Framework.Vector2;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -16,7 +15,7 @@ namespace GenericActionGameDisplay
         #region public
         public int instanceId = 0;
 
-        public XnaVector2 basePosition = XnaVector2.Zero;
+        public Vector2 basePosition = Vector2.Zero;
         public float depthOffset = 0f;
         public float baseDepthOffset = 0.2f;
         public float deadDepthOffset = 0.16f;
@@ -42,13 +41,13 @@ namespace GenericActionGameDisplay
         public int startingStateId = 1;
 
         HeroStatusData.currentAction heroLastAction = HeroStatusData.currentAction.Hiding;
-        XnaVector2 heroLastPosition = new XnaVector2();
+        Vector2 heroLastPosition = new Vector2();
 
         public List<string> variable = new List<string>();
 
         bool firstTime = true;
 
-        public XnaVector2 moveToLocation = XnaVector2.Zero;
+        public Vector2 moveToLocation = Vector2.Zero;
 
         public CurrentDisplayManagers.damageData heroDamage = new CurrentDisplayManagers.damageData();
         int pendingCoverDamage = 0;  // for cover state damage to hero
@@ -59,7 +58,7 @@ namespace GenericActionGameDisplay
 
         public bool hasBeenShot = false;
         public int pendingDamage = 0;
-        public XnaVector2 targetPosition = XnaVector2.Zero;
+        public Vector2 targetPosition = Vector2.Zero;
 
         // weapons data
         public TimeSpan fireGun = TimeSpan.FromMilliseconds(2000);
@@ -84,7 +83,7 @@ namespace GenericActionGameDisplay
         #endregion
 
         #region My methods
-        public void addInstance(int id, XnaVector2 position, float depth, int shieldHP, int HP, int examineId, float baseDepth, float deadOffset, int startId,
+        public void addInstance(int id, Vector2 position, float depth, int shieldHP, int HP, int examineId, float baseDepth, float deadOffset, int startId,
                                 DisplayDataMasterCollection masterCollection, int randomStartOffset, CurrentDisplayManagers currentDM, Random random, levelPositionType pType, StoryData.CoreSaveData.gameDifficultySetting difficulty)
         {
             instanceId = id;
@@ -377,9 +376,9 @@ namespace GenericActionGameDisplay
                              // add in FX
 
                              if (levelPosition == levelPositionType.lower)
-                                 EDMBase.selectCurrentStateDataIndependent(35, XnaVector2.Zero, 0.0f, -1);
+                                 EDMBase.selectCurrentStateDataIndependent(35, Vector2.Zero, 0.0f, -1);
                              else if (levelPosition == levelPositionType.upper)
-                                 EDMBase.selectCurrentStateDataIndependent(30, XnaVector2.Zero, 0.0f, -1);
+                                 EDMBase.selectCurrentStateDataIndependent(30, Vector2.Zero, 0.0f, -1);
 
                              // The odds are compared with a roll of 1..100. Odds of 100 or more
                              // always hit. Odds of 0 or less never hit. For example, a moving hero
@@ -425,9 +424,9 @@ namespace GenericActionGameDisplay
                              // add in FX
 
                              if (levelPosition == levelPositionType.lower)
-                                 EDMBase.selectCurrentStateDataIndependent(35, XnaVector2.Zero, 0.0f, -1);
+                                 EDMBase.selectCurrentStateDataIndependent(35, Vector2.Zero, 0.0f, -1);
                              else if (levelPosition == levelPositionType.upper)
-                                 EDMBase.selectCurrentStateDataIndependent(30, XnaVector2.Zero, 0.0f, -1);
+                                 EDMBase.selectCurrentStateDataIndependent(30, Vector2.Zero, 0.0f, -1);
 
                                  // When the hero is shooting from cover, the hit is stored here
                                  // instead of in heroDamage. It is read once through
@@ -510,7 +509,7 @@ namespace GenericActionGameDisplay
          /// another stance always draws fire too. A hero who keeps changing draws fire only every
          /// pauseMax calls.
          /// </summary>
-         private bool checkForFire(HeroStatusData.currentAction currentAction, XnaVector2 currentPosition)
+         private bool checkForFire(HeroStatusData.currentAction currentAction, Vector2 currentPosition)
          {
              bool result = false;
 
@@ -572,7 +571,7 @@ namespace GenericActionGameDisplay
                  return true;
          }
 
-         private void doMissLogic(XnaVector2 heroPosition, int randomNumber)
+         private void doMissLogic(Vector2 heroPosition, int randomNumber)
          {
              float temp = Math.Abs(heroPosition.X - basePosition.X);
              // Within 100 units of the soldier, misses land as effect 32. Further away, the effect
@@ -581,26 +580,26 @@ namespace GenericActionGameDisplay
              if (temp < 100f)
              {
                      if (randomNumber < 50)
-                         EDMBase.selectCurrentStateDataIndependent(32, new XnaVector2(heroPosition.X + 20f, 483f), 0.31f, -1);
+                         EDMBase.selectCurrentStateDataIndependent(32, new Vector2(heroPosition.X + 20f, 483f), 0.31f, -1);
                      else
-                         EDMBase.selectCurrentStateDataIndependent(32, new XnaVector2(heroPosition.X - 20f, 483f), 0.61f, -1);
+                         EDMBase.selectCurrentStateDataIndependent(32, new Vector2(heroPosition.X - 20f, 483f), 0.61f, -1);
 
                  
              }
              else if (heroPosition.X > basePosition.X)
              {
                      if (randomNumber < 50)
-                         EDMBase.selectCurrentStateDataIndependent(33, new XnaVector2(heroPosition.X + 20f, 520f), 0.31f, -1);
+                         EDMBase.selectCurrentStateDataIndependent(33, new Vector2(heroPosition.X + 20f, 520f), 0.31f, -1);
                      else
-                         EDMBase.selectCurrentStateDataIndependent(33, new XnaVector2(heroPosition.X - 20f, 520f), 0.61f, -1);
+                         EDMBase.selectCurrentStateDataIndependent(33, new Vector2(heroPosition.X - 20f, 520f), 0.61f, -1);
                  
              }
              else
              {
                      if (randomNumber < 50)
-                         EDMBase.selectCurrentStateDataIndependent(31, new XnaVector2(heroPosition.X + 20f, 473f), 0.31f, -1);
+                         EDMBase.selectCurrentStateDataIndependent(31, new Vector2(heroPosition.X + 20f, 473f), 0.31f, -1);
                      else
-                         EDMBase.selectCurrentStateDataIndependent(31, new XnaVector2(heroPosition.X - 20f, 473f), 0.61f, -1);
+                         EDMBase.selectCurrentStateDataIndependent(31, new Vector2(heroPosition.X - 20f, 473f), 0.61f, -1);
                  
              }
          }

@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Storage;
 using System.Xml.Serialization;
 using GenericActionGameDisplay.Data;
-using VectorTwo = Microsoft.Xna.Framework.Vector2;
 
 
 namespace GenericActionGameDisplay
@@ -36,9 +35,7 @@ namespace GenericActionGameDisplay
                 return d;
             }
 
-            Data d2 = new Data();
-
-            return d2;
+            return new Data();
 
         }
 
@@ -73,20 +70,16 @@ namespace GenericActionGameDisplay
             //single data
             if (type == DisplayDataMasterCollection.dataObjects.dataTypeEnum.SingleData)
             {
-                DisplayDataMasterCollection.dataObjects dataObject;
-                foreach (DisplayDataMasterCollection.dataObjects o in masterCollection.dataHighLevelList)
+                foreach (DisplayDataMasterCollection.dataObjects dataObject in masterCollection.dataHighLevelList)
                 {
-                    dataObject = o;
                     if (dataObject.examId == examId)
                     {
                         d = new Data();
                         d.headerTxt = dataObject.dataName;
                         d.detailTxt = dataObject.dataText;
 
-                        DataFragmentData frag;
-                        foreach (DataFragmentData f in masterCollection.dataFragList)
+                        foreach (DataFragmentData frag in masterCollection.dataFragList)
                         {
-                            frag = f;
                             // Single data is unlocked by its fragment number 1, whose unlockRefId
                             // becomes the result's refId.
                             if (frag.dataId == dataObject.dataId & frag.fragmentId == 1)
@@ -138,16 +131,12 @@ namespace GenericActionGameDisplay
                     // randomNumber.
                     int id = core.getRandomDataFragNotUsed(examId, randomNumber, 3);
 
-                    DisplayDataMasterCollection.dataObjects dataObject;
-                    foreach (DisplayDataMasterCollection.dataObjects o in masterCollection.dataHighLevelList)
+                    foreach (DisplayDataMasterCollection.dataObjects dataObject in masterCollection.dataHighLevelList)
                     {
-                        dataObject = o;
                         if (dataObject.examId == examId)
                         {
-                            DataFragmentData frag;
-                            foreach (DataFragmentData f in masterCollection.dataFragList)
+                            foreach (DataFragmentData frag in masterCollection.dataFragList)
                             {
-                                frag = f;
                                 if (frag.dataId == dataObject.dataId & frag.fragmentId == id)
                                 {
                                     // Records the pickup order, 1 to 3, on the fragment before it
