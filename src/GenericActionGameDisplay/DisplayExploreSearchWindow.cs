@@ -216,8 +216,6 @@ namespace GenericActionGameDisplay
             // Cleared below if any ring is still off.
             isFinished = true;
 
-            StoryData.PowerData localData;
-
             // Rings respond only after the intro video stopped.
             if (isVideoStopped)
             {
@@ -236,9 +234,8 @@ namespace GenericActionGameDisplay
 
                 offThenOn = true;
                 wasOff = false;
-                foreach (StoryData.PowerData p in powerDataList)
+                foreach (StoryData.PowerData localData in powerDataList)
                 {
-                    localData = p;
                     wasOff = false;
 
                     if (!localData.isOn)
@@ -331,10 +328,8 @@ namespace GenericActionGameDisplay
             {
                 currentPosition = 1;
 
-                foreach (StoryData.PowerData p in powerDataList)
+                foreach (StoryData.PowerData localData in powerDataList)
                 {
-                    localData = p;
-
                     if (localData.order == 1)
                     {
                         powerNextStoryID = localData.nextStoryId;

@@ -2195,14 +2195,11 @@ namespace GenericActionGameDisplay
         /// </summary>
         private void drawMenu()
         {
-            menuItem m;
-
             switch (currentMenuState)
             {
                 case menuState.MainMenu:
-                    foreach (menuItem l in menuItemList)
+                    foreach (menuItem m in menuItemList)
                     {
-                        m = l;
                         if (m.currentState == menuItem.State.Selected)
                             addDisplay("MenuBarSelected", "UI", m.basePosition, new Vector2(226, 29), 0, m.scale, 0.94f, menuSpriteDM);
                         else
@@ -2229,9 +2226,8 @@ namespace GenericActionGameDisplay
                     break;
 
                 case menuState.MainMainMenu:
-                    foreach (menuItem l in menuItemList)
+                    foreach (menuItem m in menuItemList)
                     {
-                        m = l;
                         if (m.currentState == menuItem.State.Selected)
                             addDisplay("MenuBarSelected", "UI", m.basePosition, new Vector2(226, 29), 0, m.scale, 0.94f, menuSpriteDM);
                         else

@@ -71,8 +71,7 @@ namespace GenericActionGameDisplay
         {
             // The outgoing hero damage starts at zero on every update and collects damage from
             // each enemy advanced this call.
-            damageData d = new damageData();
-            heroDamage = d;
+            heroDamage = new damageData();
             heroDamage.amount = 0; heroDamage.type = damageTypeEnum.NA;
             int activeEnemies = enemyDM.getActiveEnemyCount();
             bool isFinished = true;

@@ -213,7 +213,7 @@ namespace GenericActionGameDisplay
                 foreach (EnemyDisplayManagerBlueTwoLevels sb in enemyDMSoldiersBlue)
                 {
                     if (sb.isOn & sb.isAlive)
-                        if ((int)sb.EDMBase.currentStateData.stateId <= 3 | (int)sb.EDMBase.currentStateData.stateId == 7)
+                        if (sb.EDMBase.currentStateData.stateId <= 3 | sb.EDMBase.currentStateData.stateId == 7)
                         {
                             // The split is at X = 640. LeftPlatformDown drops soldiers at X >=
                             // 640, and RightPlatformDown drops soldiers at X < 640, so X = 640
@@ -295,7 +295,7 @@ namespace GenericActionGameDisplay
                 if (p.X < 0) p.X = 0;
                 // pForTarget keeps the sprite-local position, before the sheet offset is added.
                 // This is the position handed to the enemy as targetPosition.
-                pForTarget = new Vector2((float)p.X, (float)p.Y);
+                pForTarget = new Vector2(p.X, p.Y);
                 // Shifts into sheet coordinates. A frame at (64,128) on the sheet turns local
                 // (30,30) into (94,158).
                 p.X = p.X + spriteRect.X;
@@ -321,8 +321,6 @@ namespace GenericActionGameDisplay
             p.X = (int)targetPosition.X;
             p.Y = (int)targetPosition.Y;
 
-            TextureData t; 
-
             foreach (EnemyDisplayManagerBlueTwoLevels sb in enemyDMSoldiersBlue)
             {
                 
@@ -333,9 +331,8 @@ namespace GenericActionGameDisplay
                     // Only textures whose name matches the clip's map and that are not compressed
                     // are tested. Without a matching uncompressed texture, an instance cannot be
                     // hit.
-                    foreach (TextureData dt in myCurrentTextures) 
+                    foreach (TextureData t in myCurrentTextures)
                     { 
-                        t = dt;
                         //only test uncompressed bit array data
                         if ((sb.EDMBase.currentClip.myTextureMapName == t.textureName) & t.isCompressed == false)
                         {
@@ -376,9 +373,8 @@ namespace GenericActionGameDisplay
             {
                 if (isAliveToggle(sb.isAlive, isAliveSwitch) & sb.EDMBase.currentClip.baseImageName != null & sb.positionType == positionType)
                 {
-                    foreach (TextureData dt in myCurrentTextures)
+                    foreach (TextureData t in myCurrentTextures)
                     {
-                        t = dt;
                         //only test uncompressed bit array data
                         if ((sb.EDMBase.currentClip.myTextureMapName == t.textureName) & t.isCompressed == false)
                         {
@@ -410,9 +406,8 @@ namespace GenericActionGameDisplay
             {
                 if (isAliveToggle(sb.isAlive, isAliveSwitch) & sb.EDMBase.currentClip.baseImageName != null & sb.positionType == positionType)
                 {
-                    foreach (TextureData dt in myCurrentTextures)
+                    foreach (TextureData t in myCurrentTextures)
                     {
-                        t = dt;
                         //only test uncompressed bit array data
                         if ((sb.EDMBase.currentClip.myTextureMapName == t.textureName) & t.isCompressed == false)
                         {
@@ -444,9 +439,8 @@ namespace GenericActionGameDisplay
             {
                 if (isAliveToggle(sb.isAlive, isAliveSwitch) & sb.EDMBase.currentClip.baseImageName != null & sb.positionType == positionType)
                 {
-                    foreach (TextureData dt in myCurrentTextures)
+                    foreach (TextureData t in myCurrentTextures)
                     {
-                        t = dt;
                         //only test uncompressed bit array data
                         if ((sb.EDMBase.currentClip.myTextureMapName == t.textureName) & t.isCompressed == false)
                         {

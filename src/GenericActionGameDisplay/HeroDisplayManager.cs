@@ -804,9 +804,8 @@ namespace GenericActionGameDisplay
             freshHit = false;
             doShake = false;
 
-            foreach (bloodDisplayData temp in bloodDisplayList)
+            foreach (bloodDisplayData b in bloodDisplayList)
             {
-                bloodDisplayData b = temp;
                 heroStatus.vibrateA += 0.06f;
                 heroStatus.vibrateB += 0.13f;
                 b.currentFrame++;
@@ -834,9 +833,8 @@ namespace GenericActionGameDisplay
 
             }
 
-            foreach (bloodDisplayData temp2 in bloodDisplayList)
+            foreach (bloodDisplayData b in bloodDisplayList)
             {
-                bloodDisplayData b = temp2;
                 if (b.alpha == 0)
                 {
                     // Removing inside the foreach is only possible because of the break that
@@ -1227,8 +1225,6 @@ namespace GenericActionGameDisplay
 
         private HeroStateData selectCurrentStateByClipId(int clipId)
         {
-            HeroStateData temp = new HeroStateData();
-
             int frameOffset = 0;
 
             foreach (HeroStateData hsd in stateData)
@@ -1267,17 +1263,15 @@ namespace GenericActionGameDisplay
                                     effectList.Add(eld);
                                 }
 
-                                temp = hsd;
-
                                 // Returns the same object stored in stateData, not a copy. Its
                                 // counters and frame are reset here, so an overlay shares state
                                 // with any other use of that clip id.
-                                return temp;
+                                return hsd;
                             }
             }
 
             // With no matching clip, a fresh empty HeroStateData is returned.
-            return temp;
+            return new HeroStateData();
         }
 
         
