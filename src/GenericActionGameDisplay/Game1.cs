@@ -208,9 +208,7 @@ namespace GenericActionGameDisplay {
 
                 //Dispose of content
                 foreach (string d in delete) {
-                    string contentManagerName;
-                    contentManagerName = d;
-                    switch (contentManagerName) {
+                    switch (d) {
                         // "Base" is never unloaded here; textures loaded through Content stay for
                         // the whole session.
                         case "LSoldiers": lSoldiersCM.Unload(); break;
@@ -436,15 +434,15 @@ namespace GenericActionGameDisplay {
             videoPlayer = new VideoPlayer();
             explosion = new ParticleSystem(this, "ExplosionSettings");
             // A higher DrawOrder draws later, so explosions appear over the smoke.
-            explosion.DrawOrder = 200;
+            explosion.DrawOrder = ParticleSystem.AdditiveDrawOrder;
             Components.Add(explosion);
             //create a smoke class
             smoke = new ParticleSystem(this, "ExplosionSmokeSettings");
-            smoke.DrawOrder = 100;
+            smoke.DrawOrder = ParticleSystem.AlphaBlendDrawOrder;
             Components.Add(smoke);
 
             smokePlume = new ParticleSystem(this, "SmokePlumeSettings");
-            smokePlume.DrawOrder = 100;
+            smokePlume.DrawOrder = ParticleSystem.AlphaBlendDrawOrder;
             Components.Add(smokePlume);
 
             dgcMenuSystem = new DrawableGameComponentMenuSystem(this);
@@ -957,11 +955,9 @@ namespace GenericActionGameDisplay {
             } else if (foundPlayer && !foundProfile) {
                 //look for a signedin gamer for the requested player storage
                 //only the console requires a signed-in profile
-                OperatingSystem x = Environment.OSVersion;
-                PlatformID z = x.Platform;
                 // A signed-in profile is required only on the console. On other platforms the
                 // check is skipped and storage selection starts.
-                if (z == PlatformID.Xbox) {
+                if (Environment.OSVersion.Platform == PlatformID.Xbox) {
                     Microsoft.Xna.Framework.GamerServices.SignedInGamer gamer = Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[myPlayer];
                     if (gamer != null) {
                         foundProfile = true;
@@ -1160,7 +1156,7 @@ namespace GenericActionGameDisplay {
                 } else if (currentDM.gameMainState == CurrentDisplayManagers.gameMainStateEnum.GotoDataFragment) {
                     isStartMenu = true;
                     this.dgcMenuSystem.reset(currentDM.gameMainState, this.myVariablesPerm);
-                    dgcMenuSystem.isActive = (true);
+                    dgcMenuSystem.isActive = true;
                     this.addVideoToPhoneMenu(this.currentDM.backgroundDM.phoneVideoRefId);
                     dgcMenuSystem.addExamIDForDataFragStartup(currentDM.examIdForDataFragDM);
                     this.currentDM.gameMainState = CurrentDisplayManagers.gameMainStateEnum.Explore;
@@ -1168,7 +1164,7 @@ namespace GenericActionGameDisplay {
                 } else if(currentDM.gameMainState == CurrentDisplayManagers.gameMainStateEnum.GotoDataDisplay) {
                     isStartMenu = true;
                     this.dgcMenuSystem.reset(this.currentDM.gameMainState, this.myVariablesPerm);
-                    this.dgcMenuSystem.isActive=(true);
+                    this.dgcMenuSystem.isActive = true;
                     this.addVideoToPhoneMenu(this.currentDM.backgroundDM.phoneVideoRefId);
                     this.dgcMenuSystem.addExamIDForDataDisplayStartup(currentDM.examIdForDataFragDM);
                     this.currentDM.gameMainState = CurrentDisplayManagers.gameMainStateEnum.Explore;
@@ -1288,9 +1284,9 @@ namespace GenericActionGameDisplay {
                             // delay counts from 0 to 1 over delayLoad (4 s), e.g. about 240 frames
                             // at 60 fps, before the story is rebuilt.
                             changeDelayLoad = 0.0f;
-                        } else if (changeDelayLoad < (double)1) {
+                        } else if (changeDelayLoad < 1) {
                             changeDelayLoad += (gameTime.ElapsedGameTime.TotalMilliseconds / delayLoad.TotalMilliseconds);
-                        } else if (gameStory.pendingLoadLevel == -1 && changeDelayLoad > (double)1) {
+                        } else if (gameStory.pendingLoadLevel == -1 && changeDelayLoad > 1) {
                             mySpriteText.Clear();
                             videoPlaying = false;
                             myVariablesPerm.replaceVariableList(gameStory.coreData.variableListHolding);
@@ -1504,7 +1500,7 @@ namespace GenericActionGameDisplay {
 
             BatteryData tempB = new BatteryData();
             // The starting battery set up for a new game.
-            tempB.addBattery(1, "Adams/42", firstLevel, 20, .50M, .25M, 1);
+            tempB.addBattery(1, "Adams/42", 1000, 20, .50M, .25M, 1);
             gameStory.coreData.addBatteryToInventory(tempB);
             gameStory.coreData.makeBatteryCurrent(1);
             currentDM.heroDM.currentBattery = gameStory.coreData.currentBattery;
@@ -1822,8 +1818,7 @@ namespace GenericActionGameDisplay {
                 foreach (DisplayDataClips clip in t2d.clips) if (clip.uniqueClipId == clipId) return clip;
             }
 
-            DisplayDataClips d = new DisplayDataClips();
-            return d;
+            return new DisplayDataClips();
         }
 
         /// <summary>
@@ -2023,21 +2018,21 @@ namespace GenericActionGameDisplay {
         }
 
         public class effectListData {
-            private StateEffectParticles ec;
+            private StateEffectParticles _effectType;
             public StateEffectParticles effectType {
-                get { return ec; }
-                set { ec = value; }
+                get { return _effectType; }
+                set { _effectType = value; }
             }
 
-            private Vector2 ed;
+            private Vector2 _position;
             public Vector2 position {
-                get { return ed; }
-                set { ed = value; }
+                get { return _position; }
+                set { _position = value; }
             }
-            private float ee;
+            private float _depth;
             public float depth {
-                get { return ee; }
-                set { ee = value; }
+                get { return _depth; }
+                set { _depth = value; }
             }
         }
 
