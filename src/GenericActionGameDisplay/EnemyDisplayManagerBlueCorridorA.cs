@@ -60,7 +60,7 @@ namespace GenericActionGameDisplay
             states.Add(esdTemp);
 
             esdTemp = new EnemyStateData();
-            esdTemp = EDMBase.addEnemyStateData(104, 4, -1, -1, -1, -1, -1, false, 0, damage, false);
+            esdTemp = EDMBase.addEnemyStateData(104, 4, -1, -1, -1, -1, -1, false, 0, 50, false);
             states.Add(esdTemp);
 
             esdTemp = new EnemyStateData();
@@ -140,7 +140,7 @@ namespace GenericActionGameDisplay
                 // then stops recharging.
                 if (this.shield < 20)
                 {
-                    this.shieldReChargeProgress += (double)(gameTime.ElapsedGameTime.Milliseconds / this.shieldRecharge.TotalMilliseconds);
+                    this.shieldReChargeProgress += gameTime.ElapsedGameTime.Milliseconds / this.shieldRecharge.TotalMilliseconds;
                     if (this.shieldReChargeProgress >= 1)//got shield back
                     {
                         // Coming back from a broken shield returns the enemy to state 9. Fire
@@ -151,7 +151,7 @@ namespace GenericActionGameDisplay
                             fireGunProgress = 0;//dont fire on reset  
                         }
                         this.shieldReChargeProgress = 0;
-                        this.shield += damage;
+                        this.shield += 50;
                     }
                     if (this.shield > 100)
                         this.shield = 100;
@@ -195,7 +195,7 @@ namespace GenericActionGameDisplay
                 }
                 else if (this.goal == EnemyDataManger.goalEnum.StandFight)
                 {
-                    this.fireGunProgress += (double)(gameTime.ElapsedGameTime.Milliseconds / this.fireGun.TotalMilliseconds);
+                    this.fireGunProgress += gameTime.ElapsedGameTime.Milliseconds / this.fireGun.TotalMilliseconds;
                     // The shot waits for the fire delay and also needs a state that has a fire
                     // state. When it fires, progress resets whether the shot hits or misses.
                     if (this.fireGunProgress >= 1 & EDMBase.currentStateData.fireShotId != -1)
@@ -280,14 +280,14 @@ namespace GenericActionGameDisplay
             float positionDiff = Math.Abs(heroPosition.X - basePosition.X);
             if (positionDiff < 100)
             {
-                if (randomNumber < damage)
+                if (randomNumber < 50)
                     EDMBase.selectCurrentStateDataIndependent(32, new Vector2(heroPosition.X + 20, 483), 0.31f, -1);
                 else
                     EDMBase.selectCurrentStateDataIndependent(32, new Vector2(heroPosition.X - 20, 483), 0.61f, -1);
             }
             else if (heroPosition.X > basePosition.X) // heore to right
             {
-                if (randomNumber < damage)
+                if (randomNumber < 50)
                     EDMBase.selectCurrentStateDataIndependent(33, new Vector2(heroPosition.X + 20, 520), 0.31f, -1);
                 else
                     EDMBase.selectCurrentStateDataIndependent(33, new Vector2(heroPosition.X - 20, 520), 0.61f, -1);
@@ -295,7 +295,7 @@ namespace GenericActionGameDisplay
             else
             {
 
-                if (randomNumber < damage)
+                if (randomNumber < 50)
                     EDMBase.selectCurrentStateDataIndependent(31, new Vector2(heroPosition.X + 20, 473), 0.31f, -1);
                 else
                     EDMBase.selectCurrentStateDataIndependent(31, new Vector2(heroPosition.X - 20, 473), 0.61f, -1);
@@ -317,7 +317,7 @@ namespace GenericActionGameDisplay
             int returnOdds = 0;
 
             if (heroStatus.currectActionType == HeroStatusData.currentAction.Prone)
-                returnOdds += damage;
+                returnOdds += 50;
             else if (heroStatus.currectActionType == HeroStatusData.currentAction.Aiming)
                 returnOdds += 10;
             else if (heroStatus.currectActionType == HeroStatusData.currentAction.Moving)
@@ -448,7 +448,7 @@ namespace GenericActionGameDisplay
                     int nextStateId = state.nextStateId;
                     if(state.stateId == 5)
                     {
-                        if(getRandomRange(100) > damage)
+                        if(getRandomRange(100) > 50)
                             nextStateId = 8;
                     }
                     EDMBase.selectCurrentStateData(nextStateId);
