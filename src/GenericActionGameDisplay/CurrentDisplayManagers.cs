@@ -275,12 +275,12 @@ namespace GenericActionGameDisplay
         /// Both the caller's flag and the hero's shield-display flag must be set before the panel
         /// and its text are queued.
         /// </summary>
-        public void displayShieldHP(SpriteDisplayDataManager spriteDM, SpriteFont sprite1)
+        public void displayShieldHP(SpriteDisplayDataManager spriteDM, SpriteFont font)
         {
             if (isDisplayShieldHP & heroStatus.isShieldDisplayOn)
             {
                 shieldHPDM.addShieldHeathDisplay(spriteDM, heroDM.currentBattery, heroDM.maxHp, heroDM.hp, gameTime, heroStatus);
-                addSpriteTextShieldHP(sprite1);
+                addSpriteTextShieldHP(font);
             }
         }
 
@@ -1219,8 +1219,8 @@ namespace GenericActionGameDisplay
                     }
                     else
                     {
-                        string haveFoundCharacters = "";
-                        hold = gameStory.loadStory(choiceId, this, myVariablesPerm, out haveFoundCharacters);
+                        string newLoop = "";
+                        hold = gameStory.loadStory(choiceId, this, myVariablesPerm, out newLoop);
                     }
                     break;
                 case ExamineData.choiceType.PlayClip:
@@ -1436,7 +1436,7 @@ namespace GenericActionGameDisplay
             fireGunVariables.Clear();
         }
 
-        public void addSpriteTextShieldHP(SpriteFont sprite1)
+        public void addSpriteTextShieldHP(SpriteFont font)
         {
             addSpriteText(10, 2, new Vector2(177 + 2.5f, 535 + 23), "Charges:");
             addSpriteText(11, 2, new Vector2(200 + 1.5f, 557 + 23), heroDM.currentBattery.getChargesRemaining().ToString());
@@ -1447,7 +1447,7 @@ namespace GenericActionGameDisplay
         /// line 200 pixels wide starts at x = 544. A null line is skipped and keeps its old slot
         /// text.
         /// </summary>
-        public void addSpriteTextSearchResult(SearchResultData.Data data, SpriteFont sprite1)
+        public void addSpriteTextSearchResult(SearchResultData.Data data, SpriteFont font)
         {
             Vector2 Lengths;
             if (data.type == SearchResultData.Data.SearchType.frag)
@@ -1456,12 +1456,12 @@ namespace GenericActionGameDisplay
                 Lengths = Vector2.Zero;
                 if (data.detailTxt != null)
                 {
-                    Lengths = sprite1.MeasureString(data.detailTxt) / 2;
+                    Lengths = font.MeasureString(data.detailTxt) / 2;
                     addSpriteText(21, 1, new Vector2(644 - Lengths.X, 373 + 22), data.detailTxt);
                 }
                 if (data.detailTxt2 != null)
                 {
-                    Lengths = sprite1.MeasureString(data.detailTxt2) / 2;
+                    Lengths = font.MeasureString(data.detailTxt2) / 2;
                     addSpriteText(22, 1, new Vector2(644 - Lengths.X, 404 + 21), data.detailTxt2);
                 }
             }
@@ -1471,12 +1471,12 @@ namespace GenericActionGameDisplay
                 Lengths = Vector2.Zero;
                 if (data.detailTxt != null)
                 {
-                    Lengths = sprite1.MeasureString(data.detailTxt) / 2;
+                    Lengths = font.MeasureString(data.detailTxt) / 2;
                     addSpriteText(24, 1, new Vector2(644 - Lengths.X, 373 + 22), data.detailTxt);
                 }
                 if (data.detailTxt2 != null)
                 {
-                    Lengths = sprite1.MeasureString(data.detailTxt2) / 2;
+                    Lengths = font.MeasureString(data.detailTxt2) / 2;
                     addSpriteText(25, 1, new Vector2(644 - Lengths.X, 404 + 21), data.detailTxt2);
                 }
             }
@@ -1486,12 +1486,12 @@ namespace GenericActionGameDisplay
                 Lengths = Vector2.Zero;
                 if (data.detailTxt != null)
                 {
-                    Lengths = sprite1.MeasureString(data.detailTxt) / 2;
+                    Lengths = font.MeasureString(data.detailTxt) / 2;
                     addSpriteText(27, 1, new Vector2(644 - Lengths.X, 373 + 22), data.detailTxt);
                 }
                 if (data.detailTxt2 != null)
                 {
-                    Lengths = sprite1.MeasureString(data.detailTxt2) / 2;
+                    Lengths = font.MeasureString(data.detailTxt2) / 2;
                     addSpriteText(28, 1, new Vector2(644 - Lengths.X, 404 + 21), data.detailTxt2);
                 }
             }

@@ -356,7 +356,7 @@ namespace GenericActionGameDisplay
             float rot = 0;
             float rotB = 0;
 
-            float depthZ = 0;
+            float spin = 0;
 
             if (phase == 1)
             {
@@ -408,9 +408,8 @@ namespace GenericActionGameDisplay
                 rot = -2.1f;
                 rotB = 2.1f;
 
-                // depthZ is passed as the rotation argument, not the layer depth, spinning the
-                // pieces toward 60 radians.
-                depthZ = MathHelper.SmoothStep(0, 60, (float)progressA);
+                // spin turns the pieces toward 60 radians.
+                spin = MathHelper.SmoothStep(0, 60, (float)progressA);
 
                 // The spin ends at 70%: SmoothStep at 0.7 is 0.784, so about 47 radians after 1680
                 // ms.
@@ -430,7 +429,7 @@ namespace GenericActionGameDisplay
             if (phase > 0)
                 textDrawProgressBackwards(gameTime);
 
-            float depth = 0;
+            float rotation = 0;
             foreach (DataFragmentData d in currentData.fragmentList)
             {
                 if (d.currentOrder == 1)
@@ -438,22 +437,22 @@ namespace GenericActionGameDisplay
                     // offsetB of +200 moves slot 1 from x 440 to 640 and offsetC of -200 moves
                     // slot 3 from 840 to 640, so both land on the centre piece.
                     assemblePosition = new Vector2(440, 200) + offset + offsetB;
-                    depth = depthZ + rot;
+                    rotation = spin + rot;
                 }
                 else if (d.currentOrder == 2)
                 {
                     assemblePosition = new Vector2(640, 200) + offset;
-                    depth = depthZ;
+                    rotation = spin;
                 }
                 else
                 {
                     assemblePosition = new Vector2(840, 200) + offset + offsetC;
-                    depth = depthZ + rotB;
+                    rotation = spin + rotB;
                 }
 
                 backImage = "Slice" + d.sliceLetter;
-                addDisplayPlusColor(backImage, "UI", assemblePosition, new Vector2(39, 44), depth, 1f, .85f, returnColor(d.currentOrder), spriteDM);
-                addDisplayPlusColor("SliceShadow", "UI", assemblePosition - new Vector2(0, 20), new Vector2(53.5f, 56f), depth, 1f, .841f, returnColor(d.currentOrder), spriteDM);
+                addDisplayPlusColor(backImage, "UI", assemblePosition, new Vector2(39, 44), rotation, 1f, .85f, returnColor(d.currentOrder), spriteDM);
+                addDisplayPlusColor("SliceShadow", "UI", assemblePosition - new Vector2(0, 20), new Vector2(53.5f, 56f), rotation, 1f, .841f, returnColor(d.currentOrder), spriteDM);
 
                 textToUse = parseSpriteText(d.text, 11);
 

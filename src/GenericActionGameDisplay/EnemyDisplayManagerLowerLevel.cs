@@ -852,10 +852,10 @@ namespace GenericActionGameDisplay
                     break;
                 }
             }
-            int asdf = getRandomRange(100);
-            if (asdf < 40)
+            int hitRandom = getRandomRange(100);
+            if (hitRandom < 40)
                 EDMBase.selectCurrentStateDataIndependent(31, heroStatusData.targetPosition, 0.100f, -1);//impact
-            else if (asdf < 75)
+            else if (hitRandom < 75)
                 EDMBase.selectCurrentStateDataIndependent(32, heroStatusData.targetPosition, 0.100f, -1);//impact
             else
                 EDMBase.selectCurrentStateDataIndependent(33, heroStatusData.targetPosition, 0.100f, -1);//impact

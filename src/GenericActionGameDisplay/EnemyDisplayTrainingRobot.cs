@@ -1086,8 +1086,8 @@ namespace GenericActionGameDisplay
 
             if (heroStatus.currectActionType == HeroStatusData.currentAction.Cover)
             {
-                int getCoverChance = getRandomRange(100);
-                if (getCoverChance < 10)
+                int coverChance = getRandomRange(100);
+                if (coverChance < 10)
                     return true;
                 else
                     return false;

@@ -41,7 +41,7 @@ namespace GenericActionGameDisplay
 
             // total / tries is already integer division, so the result is truncated; 7 / 2 gives
             // 3.
-            total = Convert.ToInt32(total / tries);
+            total = total / tries;
 
             return total;
         }
