@@ -1112,14 +1112,14 @@ namespace GenericActionGameDisplay
 
         /// <summary>
         /// Rebuilds listList ordered by each message's order value. The loop tries every order from
-        /// 1 to maxCoreSaveData() + 1 and keeps only the first message that has each order.
+        /// 1 to maxMessageOrder() + 1 and keeps only the first message that has each order.
         /// Messages with duplicate orders, or orders outside that range, are not listed.
         /// </summary>
         private void addMessageList()
         {
             listList.Clear();
             int counter = 0;
-            while (counter <= coreSaveData.maxCoreSaveData())
+            while (counter <= coreSaveData.maxMessageOrder())
             {
                 counter++;
                 foreach (MessageData m in coreSaveData.playerMessageData)

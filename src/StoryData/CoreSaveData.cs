@@ -193,7 +193,7 @@ namespace StoryData
                         {
                             if (d.fragmentId == randomNumber)
                             {
-                                isValid=(false);
+                                isValid=false;
                                 break;
                             }
                         }
@@ -239,13 +239,9 @@ namespace StoryData
         /// </summary>
         public void addDataFrag(GenericActionGameDisplay.Data.DisplayDataMasterCollection.dataObjects dataObj, DataFragmentData frag)
         {
-
-            userDataCollected udc;
-            DataFragmentData df;
-
             if (getDataFragCount(dataObj.examId) == 0)
             {
-                udc = new userDataCollected();
+                userDataCollected udc = new userDataCollected();
                 udc.dataName = dataObj.dataName;
                 udc.dataId = dataObj.dataId;
                 udc.examId = dataObj.examId;
@@ -256,23 +252,17 @@ namespace StoryData
                     udc.isUnlocked = true;
                 }
 
-                df = new DataFragmentData();
-                df = frag;
-                udc.fragmentList.Add(df);
+                udc.fragmentList.Add(frag);
 
                 dataList.Add(udc);
                 return;
             }
             
-            df = new DataFragmentData();
-            df = frag;
-            foreach (userDataCollected u in dataList)
+            foreach (userDataCollected udc in dataList)
             {
-                udc = u;    
-
                 if (udc.dataId == dataObj.dataId)
                 {
-                    udc.fragmentList.Add(df);
+                    udc.fragmentList.Add(frag);
                     break;
                 }
 
@@ -288,16 +278,14 @@ namespace StoryData
         public void addUnqiueFrag(DataFragmentData frag, int examId)
         {
             bool isUnique = true;
-            userDataCollected udc;
-            foreach (userDataCollected u in dataList)
+            foreach (userDataCollected udc in dataList)
             {
-                udc = u;    
                 if (udc.examId == examId)
                 {
                     foreach (DataFragmentData d in udc.fragmentList)
                         if (frag.fragmentId == d.fragmentId)
                         {
-                            isUnique=(false);
+                            isUnique=false;
                             break;
                         }
                 }
@@ -306,9 +294,8 @@ namespace StoryData
             if (isUnique)
             {
 
-                foreach (userDataCollected u in dataList)
+                foreach (userDataCollected udc in dataList)
                 {
-                    udc = u;
                     if (udc.examId == examId)
                     {
                         udc.fragmentList.Add(frag);
@@ -379,7 +366,7 @@ namespace StoryData
         }
 
 
-        public int maxCoreSaveData()
+        public int maxMessageOrder()
         {
             int max=0;
 
