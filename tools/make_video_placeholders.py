@@ -1,10 +1,10 @@
 #!/usr/bin/env python3
 """Writes a blank placeholder Content/Video/<name>.xnb (1280x720, two seconds) for every video name
-in src/StoryData/DataLoader.7.cs addVideoData, read by stubs/Video.cs VideoPlaceholderReader."""
+in src/StoryData/DataLoader.UIPowerVideos.cs addVideoData, read by stubs/Video.cs VideoPlaceholderReader."""
 import re, struct, pathlib
 
 root = pathlib.Path(__file__).resolve().parent.parent
-names = sorted(set(re.findall(r'addVideoRaw\(\d+, "([^"]+)"', (root / "src/StoryData/DataLoader.7.cs").read_text())))
+names = sorted(set(re.findall(r'addVideoRaw\(\d+, "([^"]+)"', (root / "src/StoryData/DataLoader.UIPowerVideos.cs").read_text())))
 out = root / "src/GenericActionGameDisplay/Content/Video"
 out.mkdir(parents=True, exist_ok=True)
 
