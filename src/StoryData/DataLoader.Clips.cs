@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using GenericActionGameDisplay;
-using VectorTwo = Microsoft.Xna.Framework.Vector2;
+using Microsoft.Xna.Framework;
 
 namespace StoryData
 {
@@ -23,7 +23,7 @@ namespace StoryData
         /// loop keeps scanning the remaining textures. addClips does not set position or scale, so
         /// a clip keeps its earlier values until this runs.
         /// </summary>
-        private void changeClipPositionPlusScale(int clipId, VectorTwo position, float scale)
+        private void changeClipPositionPlusScale(int clipId, Vector2 position, float scale)
         {
             foreach (GenericActionGameDisplay.Data.Display2dTexture clipTexture in masterCollection.displayLibrary.textureClipsList)
             {
@@ -107,12 +107,11 @@ namespace StoryData
 
             foreach (GenericActionGameDisplay.Data.Display2dTexture texture in masterCollection.displayLibrary.textureClipsList)
             {
-                clipTexture = texture;
                 foundTexture = false;
-                if (clipTexture.textureName == textureName)
+                if (texture.textureName == textureName)
                 {
                     foundTexture = true;
-                    foreach (GenericActionGameDisplay.Data.DisplayDataClips clip in clipTexture.clips)
+                    foreach (GenericActionGameDisplay.Data.DisplayDataClips clip in texture.clips)
                     {
                         if (clip.baseImageName == "")
                             return clip;
@@ -134,10 +133,9 @@ namespace StoryData
             // appends to it.
             foreach (GenericActionGameDisplay.Data.Display2dTexture texture in masterCollection.displayLibrary.textureClipsList)
             {
-                clipTexture = texture;
-                if (clipTexture.textureName == textureName)
+                if (texture.textureName == textureName)
                 {
-                    clipTexture.clips.Add(clipData);
+                    texture.clips.Add(clipData);
                     break;
                 }
             }
@@ -164,7 +162,7 @@ namespace StoryData
             // Playback starts on the first frame of the range.
             clip.currentFrameNumber = startFrame;
             clip.depthOffset = depthOffset;
-            clip.origin = VectorTwo.Zero;
+            clip.origin = Vector2.Zero;
 
         }
 
