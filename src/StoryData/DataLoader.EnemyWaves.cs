@@ -20,7 +20,7 @@ namespace StoryData
             // before its addInstance call.
             int instanceId = -1;
 
-            if (roomId == 1)
+            if (roomId == EnemyDisplayManager.managerUserId.RoomA)
             {
 
                 EnemyDisplayManagerBlueTwoLevels tempDM = new EnemyDisplayManagerBlueTwoLevels();
@@ -59,7 +59,7 @@ namespace StoryData
                 enemyWaveList.Add(ai1);
             }
 
-            else if (roomId == 2)
+            else if (roomId == EnemyDisplayManager.managerUserId.LowerLevel)
             {     
                 int random = 3 + myRandom.Next(4);
                 random++;
@@ -92,7 +92,7 @@ namespace StoryData
                 enemyWaveList.Add(ai1);
             }
 
-            else if (roomId == 5)
+            else if (roomId == EnemyDisplayManager.managerUserId.RoomB)
             {                       
                 EnemyDisplayManagerBlueTwoLevels tempDM = new EnemyDisplayManagerBlueTwoLevels();
                 instanceId = getNextExamId();
@@ -135,7 +135,7 @@ namespace StoryData
                 enemyWaveList.Add(ai1);
             }
 
-            else if (roomId == 100)    
+            else if (roomId == EnemyDisplayManager.managerUserId.TrainRoomA)    
             {              
                 // This second call runs after the one at the top of the method, which has already
                 // recorded 100, 101 and 102 for this room. Here the third count is passed as 0 and
@@ -158,7 +158,7 @@ namespace StoryData
                 enemyWaveList.Add(ai1);
             }
 
-            else if (roomId == 101)  
+            else if (roomId == EnemyDisplayManager.managerUserId.TrainRoomB)  
             {
                 // As in room 100, this call follows the default one at the top, with the third
                 // count forced to 0.
@@ -199,7 +199,7 @@ namespace StoryData
                 ai1.moveToPosition = Microsoft.Xna.Framework.Vector2.Zero;
                 enemyWaveList.Add(ai1);
             }
-            else if (roomId == 16)                   
+            else if (roomId == EnemyDisplayManager.managerUserId.OutSideCEO)                   
             {
                 EnemyDisplayManagerBlueTwoLevels tempDM = new EnemyDisplayManagerBlueTwoLevels();
                 instanceId = getNextExamId();
@@ -228,7 +228,7 @@ namespace StoryData
                 enemyWaveList.Add(ai1);
             }
 
-            else if (roomId == 103)   
+            else if (roomId == EnemyDisplayManager.managerUserId.LowerLevelA)   
             {
                 int random = 3 + myRandom.Next(4);
                 random++;
@@ -249,7 +249,7 @@ namespace StoryData
                 ai1.moveToPosition = Microsoft.Xna.Framework.Vector2.Zero;
                 enemyWaveList.Add(ai1);
             }
-            else if (roomId == 104)           
+            else if (roomId == EnemyDisplayManager.managerUserId.LowerLevelB)           
             {
                 // Next(4) returns 0 to 3, so 3 + Next(4) gives 3 to 6, and the increment makes it
                 // 4 to 7. In this room that value goes to the first lower-level enemy, so its
@@ -287,7 +287,7 @@ namespace StoryData
                 enemyWaveList.Add(ai1);
             }
 
-            else if (roomId == 105)  
+            else if (roomId == EnemyDisplayManager.managerUserId.LowerLevelC)  
             {
                 int random = 3 + myRandom.Next(4);
                 random++;
@@ -320,7 +320,7 @@ namespace StoryData
                 enemyWaveList.Add(ai1);
             }
 
-            else if (roomId == 118)  
+            else if (roomId == EnemyDisplayManager.managerUserId.PPO_Exit)  
             {
                 int random = 3 + myRandom.Next(4);
                 random++;
@@ -370,7 +370,7 @@ namespace StoryData
 
             // Corridor 4 and every other corridor id place the same two soldiers at the same
             // spots. The two branches differ only in the wave entries they queue.
-            if (refId == 4)
+            if (refId == EnemyDisplayManager.managerUserId.CorridorA)
             {
                 instanceId = getNextExamId();            
                 tempDM = new EnemyDisplayManagerBlueCorridorA();
