@@ -744,12 +744,11 @@ namespace GenericActionGameDisplay.Data
         /*** Event methods ***/
         private MessageData getMessageById(int messageId)
         {
-            foreach (MessageData messageData in messageData)
+            foreach (MessageData message in messageData)
             {
-                if (messageData.id == messageId) return messageData;
+                if (message.id == messageId) return message;
             }
-            MessageData tempMessage = new MessageData();
-            return tempMessage;
+            return new MessageData();
         }
 
         private void addMessageEvent(int messageId)
