@@ -178,18 +178,18 @@ namespace Particles2DPipelineSample
             // A mode not listed here leaves acceleration at zero.
             switch (settings.AccelerationMode)
             {
-                case AccelerationMode.RandomScale:
+                case AccelerationMode.Scalar:
                     float accelScale = ParticleHelpers.RandomBetween(settings.MinAccelerationScale,
                         settings.MaxAccelerationScale);
                     acceleration = (randomDirection * accelScale);
                     break;
-                case AccelerationMode.ScaledEndVelocity:
+                case AccelerationMode.EndVelocity:
                     // Uses the velocity after the random part is added. With velocity 100,
                     // EndVelocity 0.5 and lifetime 2, acceleration is 100 * (0.5 - 1) / 2 = -25. A
                     // zero lifetime gives an infinite or NaN value.
                     acceleration = velocity * (settings.EndVelocity - 1.0f) / lifetime;
                     break;
-                case AccelerationMode.RandomVector:
+                case AccelerationMode.Vector:
                     acceleration = new Vector2(
                         ParticleHelpers.RandomBetween(settings.MinAccelerationVector.X,
                                                          settings.MaxAccelerationVector.X),

@@ -9,9 +9,9 @@ namespace ParticlesSettings
     public enum AccelerationMode
     {
         None,
-        RandomScale,
-        ScaledEndVelocity,
-        RandomVector
+        Scalar,
+        EndVelocity,
+        Vector
     }
 
     /// <summary>
